@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class SoundPlay : MonoBehaviour
+{
+    public AudioSource Sound;
+    public void Play() {
+        Sound.Play();
+    }
+}

@@ -1,0 +1,60 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+using RenbeVik.Samples;
+using RenbeVik.InfinityScrollView;
+
+public class StageItemControll : SingletonMono<StageItemControll>
+{
+    public GameObject LoadingGUI;
+    public GameObject StartGameIntro;
+    public InfinityScrollView infinityScroll1;
+
+    /// <summary>
+    /// Number of stages in the grid; each scroll row holds 6.
+    /// </summary>
+    int totalItem = 100;
+
+    public int GetTotalItem()
+    {
+        return totalItem;
+    }
+
+    void Start()
+    {
+        Reload();
+    }
+
+    void Reload()
+    {
+        int _value = totalItem;
+
+        totalItem = _value;
+
+
+        // Row count for the scroll view: 100 stages gives 16 full rows plus 2 for the remainder,
+        // so 18.
+        int _divResult = _value / 6;
+        if (_value % 6 != 0)
+        {
+            _divResult = _divResult + 2;
+        }
+
+        infinityScroll1.Setup(_divResult);
+        // Fewer than 6 stages skips the internal reload.
+        if (_value / 6 > 0)
+        {
+            infinityScroll1.InternalReload();
+        }
+    }
+
+    public void OnClickItem(int index)
+    {
+        LoadingGUI.SetActive(true);
+        // The Play scene reads the chosen stage from the "StageNo" preference.
+        PlayerPrefs.SetInt("StageNo", index);
+        SceneManager.LoadScene("Play");
+
+
+    }
+}
