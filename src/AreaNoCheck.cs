@@ -14,7 +14,7 @@ public class AreaNoCheck : MonoBehaviour
 	
     public void AreaNo()
     {
-        Hero2.Instance.AreaAdd();
+        Hero.Instance.AreaAdd();
         StartCoroutine(CoinOn());
     }
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using DataEnums.RootEnum;
 /// <summary>
 /// Boss-clear result panel: pays gold for the boss battle's mivolor count and shows the lobby button.
 /// </summary>

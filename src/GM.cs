@@ -3,9 +3,6 @@ using System.Collections;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using System;
-using Pathfinding;
-using DataEnums.RootEnum;
-using SpriteGlow;
 using UnityEngine.Advertisements;
 
 
@@ -106,15 +103,15 @@ public class GM : MonoBehaviour
 		// fast the timer runs.
 		Application.targetFrameRate = 30;
 		StageLevel = Resources.Load("GameData/StageLevel") as StageLevel;
-		LimitTime = GetData(StageNo).limitTime;
-		LimitTimeBar.maxValue = LimitTime;
-		LimitTimeBar.value = LimitTime;
 		// PlayerPrefs returns 0 when the key is missing, so a first run starts at stage 1.
 		StageNo = PlayerPrefs.GetInt("StageNo");
 		if(StageNo == 0)
 		{
 			StageNo = 1;
 		}
+		LimitTime = GetData(StageNo).limitTime;
+		LimitTimeBar.maxValue = LimitTime;
+		LimitTimeBar.value = LimitTime;
 	}
 
 	/// <summary>
@@ -258,7 +255,7 @@ public class GM : MonoBehaviour
 
 	public void ContinuAds()
 	{
-		UnityAds.GetComponent<UnityAdsCheck>().ShowRewardedAd(0);
+		UnityAds.GetComponent<UnityAdsCheck>().ShowRewardedAd(2);
 	}
 
 	public void GameOver()

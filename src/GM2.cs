@@ -2,9 +2,6 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using Pathfinding;
-using DataEnums.RootEnum;
-using SpriteGlow;
 using UnityEngine.Advertisements;
 
 /// <summary>

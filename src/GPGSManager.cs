@@ -1,11 +1,9 @@
 using UnityEngine.SocialPlatforms;
-using UnityEngine.SocialPlatforms.GameCenter;
 using UnityEngine;
 
 using GooglePlayGames;
 using GooglePlayGames.BasicApi;
 using UnityEngine.SceneManagement;
-using SaveOnGooglePlay;
 
 public class GPGSManager : MonoBehaviour
 {

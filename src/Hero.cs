@@ -312,7 +312,7 @@ public class Hero : MonoBehaviour
         {
             Debug.Log("CurrentBestIlSumCombo" + CurrentBestIlSumCombo);
             CurrentBestIlSumCombo = CurrentIlSumCombo;
-            PlayerPrefs.SetInt("CurrentBestIlSumCombo", CurrentBestIlSumCombo);
+            PlayerPrefs.SetInt("BestIlSumCombo", CurrentBestIlSumCombo);
         }
         CurrentIlSumCombo = 0;
         // Saved as 0 so DataLoading reloads the combo as ended.
@@ -358,6 +358,6 @@ public class Hero : MonoBehaviour
         TotalKill = PlayerPrefs.GetInt("TotalKill");
         BestIlSumCombo = PlayerPrefs.GetInt("BestIlSumCombo");
         CurrentIlSumCombo = PlayerPrefs.GetInt("CurrentIlSumCombo");
-        CurrentBestIlSumCombo = PlayerPrefs.GetInt("CurrentBestIlSumCombo");
+        CurrentBestIlSumCombo = PlayerPrefs.GetInt("BestIlSumCombo");
     }
 }

@@ -6,8 +6,8 @@ using UnityEngine.Purchasing;
 public class IAPManager : MonoBehaviour, IStoreListener
 {
 	
-	private static IStoreController m_StoreController;
-	private static IExtensionProvider m_StoreExtensionProvider; 
+	private IStoreController m_StoreController;
+	private IExtensionProvider m_StoreExtensionProvider; 
 
 	public string[] IDConsumable = new string[10];
 	public string[] IDNonConsumable = new string[10];

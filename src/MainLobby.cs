@@ -42,7 +42,6 @@ public class MainLobby : MonoBehaviour {
         Debug.Log("GoldCount" + GoldCount);
         TicketCount = PlayerPrefs.GetInt("TicketCount");
         Debug.Log("TicketCount" + TicketCount);
-        TicketCount = 3; // 테스트용 Script
 
         MivolorLevel = PlayerPrefs.GetInt("MivolorLevel");
         EventBattleCount = PlayerPrefs.GetInt("EventBattleCount");

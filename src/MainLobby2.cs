@@ -61,7 +61,7 @@ public class MainLobby2 : MonoBehaviour // 메인 로비 컨트롤 클래스
 
     public void LogOut()
     {
-        GPGSManager.Instance.SignOut();
+        GPGSManager.Instance.Logout();
     }
 
     public void CloseSettingGUI() // 셋팅 버튼 클릭시 GUI Exit 버튼 클릭시 Close

@@ -371,12 +371,25 @@ public class MissionSystem : MonoBehaviour
 
                 TotalMivolorButton.image.fillAmount = 1;                            // 원형바 변경
                 TotalMivolorButton.interactable = true;                       // 버튼 활성화
-                // TicketItem is only switched on in this method; nothing here hides it again.
+                // TicketItem is switched on here and hidden again by the claim.
                 TicketItem.SetActive(true);
                 TotalMivolorMissionText.text =
                             string.Format(string.Empty);    // 미션문구 변경
             }
         }
+    }
+
+    public void GetTotalMivolorItem()               // 미션클리어 버튼에 접목할 함수
+    {
+        GetComponent<MainLobby>().TicketCount++;  // 티켓 지급
+        PlayerPrefs.SetInt("TicketCount", GetComponent<MainLobby>().TicketCount);
+        TicketItem.SetActive(false);
+        IsMissionDone = false;
+        MissionInfoCheck();
+
+        _nextTotalMivolorMissionNo++;                                                         // 다음번호 입력
+        PlayerPrefs.SetInt("_nextTotalMivolorMissionNo", _nextTotalMivolorMissionNo);     // 다음번호 저장
+        TotalMivolorMissionCheck();                                                     // 텍스트 체크 및 변경
     }
 
     public void BestMivolorComboMissionCheck()        // 잇센 콤보 미션 체크

@@ -24,7 +24,7 @@ public class NinjaManagerGUI : MonoBehaviour
     private void OnEnable()
     {
         HeroNo = PlayerPrefs.GetInt("HeroNo");
-        int _pageNo = HeroNo / 5;
+        int _pageNo = PageNo = HeroNo / 5;
         PageChange(_pageNo);
     }
 

@@ -116,8 +116,7 @@ public class StageItem : MonoBehaviour
 
     void StageInfo ()
     {
-        // A theme number other than 0..2, or a clear flag other than 0 or 1, leaves the button in
-        // whatever state it was last given.
+        // A clear flag other than 0 or 1 leaves the button in whatever state it was last given.
         switch (MivolorDataCheck.Instance.CurrentThemeNo)
         {
             case 0:
@@ -154,6 +153,32 @@ public class StageItem : MonoBehaviour
                         break;
                     case 1:
                         StarCount = MivolorDataCheck.Instance.Theme2StarValue[StageNo];
+                        StageOpen();
+                        break;
+                }
+                break;
+
+            case 3:
+                switch (MivolorDataCheck.Instance.Theme3StageClear[StageNo])
+                {
+                    case 0:
+                        StageClose();
+                        break;
+                    case 1:
+                        StarCount = MivolorDataCheck.Instance.Theme3StarValue[StageNo];
+                        StageOpen();
+                        break;
+                }
+                break;
+
+            case 4:
+                switch (MivolorDataCheck.Instance.Theme4StageClear[StageNo])
+                {
+                    case 0:
+                        StageClose();
+                        break;
+                    case 1:
+                        StarCount = MivolorDataCheck.Instance.Theme4StarValue[StageNo];
                         StageOpen();
                         break;
                 }

@@ -4,8 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Turns the run's hits and kills into experience, counts the bar up point by point, and repeats
-/// the check once per rank-up.
+/// Turns the run's hits and kills into experience and counts the bar up point by point.
 /// </summary>
 public class TotalEXPGUI : MonoBehaviour
 {
@@ -87,9 +86,6 @@ public class TotalEXPGUI : MonoBehaviour
             _lastEXP = _exp;
 
             DataRefresh();
-
-            // Starts a fresh check from the rank that was just saved.
-            LevelCheck();
 
         }
         else

@@ -87,6 +87,10 @@ public class UnityAdsCheck : MonoBehaviour
                         MivolorDataCheck.Instance.ADSViewCounting();
                         ShopAds.GetComponent<ShopManager>().AdsGold();
                         break;
+                    case 2:
+                        MivolorDataCheck.Instance.ADSViewCounting();
+                        Hero.Instance.Continue(GM.Instance.ContinueNo);
+                        break;
                 }
 
 
