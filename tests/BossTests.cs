@@ -11,13 +11,6 @@ public class BossTests : SceneTest
     static readonly string[] Strike = { "call BossBattle.SlashButtonOff", "call BossBattle.TimeReset", "call BossBattle.CameraReset", "call BossBattle.BossSlashCheck", "call BossBattle.BloodLineOn", "call BossBattle.Judge", "call BossBattle.BloodLineOff" };
     const string Press = "call BossBattle.BossAttackCheck";
 
-    // The lobbies are other scenes' builders; here only the name of the scene loaded counts.
-    public BossTests()
-    {
-        Host.Register("MainLobby", () => { });
-        Host.Register("MainLobby2", () => { });
-    }
-
     static string Pattern() => Obj("BossArea").GetComponent<Animator>().LastState;
 
     static int Lives() => Enumerable.Range(0, 5).Count(i => Obj("BossLife" + i) != null);
