@@ -94,6 +94,9 @@ public static partial class Scenes
         zone.size = new Vector2(5, 0.2f);
         zone.isTrigger = true;
         hero.HeroMivolorEffect = Obj<Animator>("HeroMivolorEffect", heroGo, false).gameObject;
+        Fill(hero.HeroMivolorEffect.AddComponent<HeroMivolorSpriteChange>(), 11);   // its clip calls SprtieChange
+        Obj<ParticleSystem>("Sparks", hero.HeroMivolorEffect).gameObject.AddComponent<CFX_ShurikenThreadFix>();
+        Obj<TrailRenderer>("Trail", sprite).gameObject.AddComponent<TrailSort>();
         Fill(hero);
         Fill(map, 5);
 
