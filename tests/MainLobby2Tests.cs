@@ -5,14 +5,6 @@ using Xunit;
 
 public class MainLobby2Tests : SceneTest
 {
-    static void Prefs(params object[] keysAndValues)
-    {
-        for (int i = 0; i < keysAndValues.Length; i += 2)
-            PlayerPrefs.SetInt((string)keysAndValues[i], (int)keysAndValues[i + 1]);
-    }
-
-    static string TextOf(string name) => Obj(name).GetComponent<Text>().text;
-
     static bool Interactable(string name) => Obj(name).GetComponent<Button>().interactable;
 
     // The active child of an object (the card's BuyButton, the stage's Star0...), else null.
@@ -30,18 +22,18 @@ public class MainLobby2Tests : SceneTest
     static void Stages(int theme, int last, int stars)
     {
         for (int n = 1; n <= last; n++)
-            Prefs("Theme" + theme + "StageClear_" + n, 1, "Theme" + theme + "StarValue_" + n, n <= 20 ? stars : 0);
+            Prefs(("Theme" + theme + "StageClear_" + n, 1), ("Theme" + theme + "StarValue_" + n, n <= 20 ? stars : 0));
     }
 
     // Job 3
     [Fact]
     public void LobbyStartShowsCoinsRankOpenThemesAndReopensTheMissionList()
     {
-        Prefs("MNCount", 1234, "NinjaLevel", 1, "OpenTheme_1", 1, "InfinityOpen_1", 1);
+        Prefs(("MNCount", 1234), ("NinjaLevel", 1), ("OpenTheme_1", 1), ("InfinityOpen_1", 1));
         Start("MainLobby2");
         Do("wait 2");
-        Assert.Equal("X 1234", TextOf("MNCountText"));
-        Assert.Equal("GENIN 1", TextOf("GradeNameText"));
+        Assert.Equal("X 1234", Text("MNCountText"));
+        Assert.Equal("GENIN 1", Text("GradeNameText"));
         Assert.True(Interactable("ThemeSelect1"));
         Assert.Null(Obj("Lock1"));
         Assert.False(Interactable("ThemeSelect2"));
@@ -50,11 +42,11 @@ public class MainLobby2Tests : SceneTest
         Assert.Null(Obj("InfinityButton2"));
         Assert.Null(Obj("MissionListGUI"));
 
-        Prefs("OpenMissionListGUI", 1, "CurrentThemeNo", 1);
+        Prefs(("OpenMissionListGUI", 1), ("CurrentThemeNo", 1));
         Start("MainLobby2");
         Do("wait 2");
         Assert.NotNull(Obj("MissionListGUI"));
-        Assert.Equal("AREA 2", TextOf("MainTitleText"));
+        Assert.Equal("AREA 2", Text("MainTitleText"));
         Assert.Null(Obj("LoadingGUI"));
     }
 
@@ -63,11 +55,11 @@ public class MainLobby2Tests : SceneTest
     public void ThemeChoiceShowsTheStagesAndAnOpenStageStartsPlay2()
     {
         Stages(0, 3, 0);
-        Prefs("Theme0StarValue_1", 3, "Theme0StarValue_2", 2);
+        Prefs(("Theme0StarValue_1", 3), ("Theme0StarValue_2", 2));
         Start("MainLobby2");
         Do("wait 2", "call MainLobby2.ThemeSelecting 0", "wait 1.2");
-        Assert.Equal("AREA 1", TextOf("MainTitleText"));
-        Assert.Equal("5", TextOf("StarCountText"));
+        Assert.Equal("AREA 1", Text("MainTitleText"));
+        Assert.Equal("5", Text("StarCountText"));
         Assert.Equal(2, Stars("Stage2"));
         Assert.True(Interactable("Stage3"));
         Assert.False(Interactable("Stage4"));
@@ -91,10 +83,10 @@ public class MainLobby2Tests : SceneTest
     public void BossSlotStaysClosedBelowSixtyStars()
     {
         Stages(1, 21, 3);
-        Prefs("Theme1StarValue_20", 2);
+        Prefs(("Theme1StarValue_20", 2));
         Start("MainLobby2");
         Do("wait 2", "call MainLobby2.ThemeSelecting 1", "wait 1.2");
-        Assert.Equal("59", TextOf("StarCountText"));
+        Assert.Equal("59", Text("StarCountText"));
         Assert.False(Interactable("Stage21"));
         Assert.NotNull(Child("Stage21", "StarLimit"));
     }
@@ -116,7 +108,7 @@ public class MainLobby2Tests : SceneTest
     public void ClearedBossSlotShowsDoneAndStaysShut()
     {
         Stages(2, 21, 3);
-        Prefs("BossClear_2", 1);
+        Prefs(("BossClear_2", 1));
         Start("MainLobby2");
         Do("wait 2", "call MainLobby2.ThemeSelecting 2", "wait 1.2");
         Assert.False(Interactable("Stage21"));
@@ -137,14 +129,14 @@ public class MainLobby2Tests : SceneTest
     [Fact]
     public void BuyingANinjaWithEnoughGoldTakesThePriceAndSelectsIt()
     {
-        Prefs("MNCount", 5000);
+        Prefs(("MNCount", 5000));
         Start("MainLobby2");
         Do("wait 2", "call NinjaManagerGUI.OpenNinjaGUI", "call NinjaManagerGUI.Left", "wait 0.5");
         Assert.NotNull(Child("Ninja10", "BuyButton"));
         Do("call Ninja10.PushBuyButton");
         Assert.Equal(1000, PlayerPrefs.GetInt("MNCount"));
-        Assert.Equal("X 1000", TextOf("MNCountText"));
-        Assert.Equal("WELL DONE !!!", TextOf("DoneText"));
+        Assert.Equal("X 1000", Text("MNCountText"));
+        Assert.Equal("WELL DONE !!!", Text("DoneText"));
         Assert.Equal(0, PlayerPrefs.GetInt("HeroNo"));
         Do("wait 2");
         Assert.Equal(10, PlayerPrefs.GetInt("HeroNo"));
@@ -156,10 +148,10 @@ public class MainLobby2Tests : SceneTest
     [Fact]
     public void BuyingWithTooLittleGoldShowsTheWarningAndKeepsTheGold()
     {
-        Prefs("MNCount", 3000);
+        Prefs(("MNCount", 3000));
         Start("MainLobby2");
         Do("wait 2", "call NinjaManagerGUI.OpenNinjaGUI", "call NinjaManagerGUI.Left", "call Ninja10.PushBuyButton");
-        Assert.Equal("NOT ENUGH GOLD !!!", TextOf("DoneText"));
+        Assert.Equal("NOT ENUGH GOLD !!!", Text("DoneText"));
         Do("wait 2");
         Assert.Null(Obj("GoldWarringGUI"));
         Assert.Equal(3000, PlayerPrefs.GetInt("MNCount"));
@@ -169,7 +161,7 @@ public class MainLobby2Tests : SceneTest
     [Fact]
     public void CardsFollowOwnershipAndEachUnlockType()
     {
-        Prefs("NinjaLevel", 3, "BossClear_0", 1, "AdsViewCount", 2, "HasNinjaNo7", 1);
+        Prefs(("NinjaLevel", 3), ("BossClear_0", 1), ("AdsViewCount", 2), ("HasNinjaNo7", 1));
         Start("MainLobby2");
         Do("wait 2", "call NinjaManagerGUI.OpenNinjaGUI");
         Assert.NotNull(Child("Ninja0", "SelectButton"));  // None
@@ -190,7 +182,7 @@ public class MainLobby2Tests : SceneTest
     [Fact]
     public void PagesWrapBothWaysFromTheHerosPage()
     {
-        Prefs("HeroNo", 7);
+        Prefs(("HeroNo", 7));
         Start("MainLobby2");
         Do("wait 1", "call NinjaManagerGUI.OpenNinjaGUI");
         Assert.NotNull(Obj("NinjaList1"));
@@ -211,8 +203,8 @@ public class MainLobby2Tests : SceneTest
         Do("call ShopAds.ADSGoldASK");
         Assert.Equal(700, PlayerPrefs.GetInt("MNCount"));
         Assert.Equal(1, PlayerPrefs.GetInt("AdsViewCount"));
-        Assert.Equal("+ 700 GOLD!", TextOf("GetText"));
-        Assert.Equal("X 700", TextOf("MNCountText"));
+        Assert.Equal("+ 700 GOLD!", Text("GetText"));
+        Assert.Equal("X 700", Text("MNCountText"));
     }
 
     [Fact]
@@ -296,7 +288,7 @@ public class MainLobby2Tests : SceneTest
     [Fact]
     public void UnlockPopupOpensOnceInTheLobby()
     {
-        Prefs("NinjaLevel", 3);
+        Prefs(("NinjaLevel", 3));
         Start("MainLobby2");
         Do("wait 1.6");
         Assert.NotNull(Obj("UnlockGUI"));

@@ -5,14 +5,7 @@ using Xunit;
 
 public class MainLobbyTests : SceneTest
 {
-    static string Text(string name) => Obj(name).GetComponent<Text>().text;
     static Button Btn(string name) => Obj(name).GetComponent<Button>();
-
-    static void Prefs(params (string key, int value)[] prefs)
-    {
-        foreach (var p in prefs)
-            PlayerPrefs.SetInt(p.key, p.value);
-    }
 
     [Fact]
     public void OldLobbyPaysMissionsOpensTheBossEventAndStartsAStage()

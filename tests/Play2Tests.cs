@@ -13,7 +13,6 @@ public class Play2Tests : SceneTest
         Start("Play2");
     }
 
-    static string Text(string name) => Obj(name).GetComponent<Text>().text;
     static bool Shown(string name) => Obj(name) != null;
     static MivolorDataCheck Data => MivolorDataCheck.Instance;
     bool Logged(string line) => Log.Contains(line);

@@ -20,8 +20,6 @@ public class PlayTests : SceneTest
         Do("move " + Area() + "_Map2 0 2", "call GM.Slash", "wait 3");
     }
 
-    static string Text(string name) => Obj(name).GetComponent<Text>().text;
-
     // The stage's end without playing its five areas: the hero past area 5 with the clock stopped (as after
     // the last slash), then GM's next-area step.
     static void ClearAt(float limitTime, int stars)

@@ -33,5 +33,13 @@ public abstract class SceneTest : IDisposable
 
     protected static GameObject Obj(string name) => Host.Find(name);
 
+    protected static string Text(string name) => Obj(name).GetComponent<UnityEngine.UI.Text>().text;
+
+    protected static void Prefs(params (string key, int value)[] prefs)
+    {
+        foreach (var p in prefs)
+            PlayerPrefs.SetInt(p.key, p.value);
+    }
+
     public void Dispose() => Assert.Empty(Host.Exceptions);
 }

@@ -243,7 +243,6 @@ namespace UnityEngine
         public static int FrameCount { get; private set; }
         public static List<Exception> Exceptions { get; } = new List<Exception>();
         public static IEnumerable<GameObject> Objects { get { return objects.ToList(); } }
-        public static bool QuitRequested { get; internal set; }
 
         public static GameObject Find(string name)
         {

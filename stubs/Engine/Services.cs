@@ -28,7 +28,7 @@ namespace UnityEngine
     {
         public static int targetFrameRate = -1;
         public static SystemLanguage systemLanguage = SystemLanguage.English;
-        public static void Quit() { Host.QuitRequested = true; Host.Output?.Invoke("[quit]"); }
+        public static void Quit() { Host.Output?.Invoke("[quit]"); }
     }
 
     public static class Screen
