@@ -40,5 +40,7 @@ public static partial class Scenes
         r.GetGold = new[] { 0, 3000, 5000, 7000, 10000 };
         bg.BossResultGUI = r.gameObject;
         Fill(bg);
+        Wire(bg.SlashButton, bb, "BossAttackCheck");
+        Wire(ec.NextButton, ec, "MainLobby");
     }
 }

@@ -35,7 +35,8 @@ public static class Commands
         }
     }
 
-    // A button wired in the scene, or an animation event: a public method of a component on the active object.
+    // A button wired in the scene, or an animation event: a public method of a component on the active object, or
+    // of the handler that the scene wired to that button (a handler so wired is pressed through its button only).
     static void Call(string target, string arg)
     {
         int dot = target.LastIndexOf('.');
@@ -52,7 +53,14 @@ public static class Commands
             Host.Output("error: the button '" + go.name + "' is disabled");
             return;
         }
-        foreach (MonoBehaviour c in go.GetComponents<MonoBehaviour>())
+        var wired = Scenes.Wired.FirstOrDefault(w => w.target.gameObject == go && w.method == name && w.button != go);
+        if (wired.button)
+        {
+            Host.Output("error: '" + target + "' is pressed through its button '" + wired.button.name + "'");
+            return;
+        }
+        var handlers = Scenes.Wired.Where(w => w.button == go && w.method == name && w.arg == arg).Select(w => w.target);
+        foreach (Component c in go.GetComponents<MonoBehaviour>().Concat(handlers))
         {
             foreach (MethodInfo m in c.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance))
             {
@@ -102,6 +110,12 @@ public static class Commands
         if (sl != null) s += " slider " + sl.value + "/" + sl.maxValue;
         Image im = go.GetComponent<Image>();
         if (im != null && im.fillAmount < 1) s += " fill " + im.fillAmount.ToString("0.00");
+        Sprite sp = im != null ? im.sprite : go.GetComponent<SpriteRenderer>()?.sprite;
+        if (sp) s += " sprite " + sp.name;
+        Camera cam = go.GetComponent<Camera>();
+        if (cam != null) s += " size " + cam.orthographicSize;
+        foreach (Behaviour off in go.GetComponents<Behaviour>().Where(c => !c.enabled))
+            s += " [off:" + off.GetType().Name + "]";
         Button b = go.GetComponent<Button>();
         if (b != null && !b.interactable) s += " [disabled]";
         Animator an = go.GetComponent<Animator>();

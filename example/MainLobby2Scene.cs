@@ -33,6 +33,9 @@ public static partial class Scenes
             lobby.ThemeSelect[i].interactable = false;
             lobby.Lock[i] = Obj("Lock" + i, lobby.ThemeSelect[i].gameObject);
             lobby.InfinityButton[i] = Obj("InfinityButton" + i, go, false);
+            Wire(lobby.ThemeSelect[i].gameObject, lobby, "ThemeSelecting", "" + i);
+            Wire(lobby.InfinityButton[i], lobby, "ThemeSelecting", "" + i);
+            Wire(lobby.InfinityButton[i], lobby, "GotoTheme", "0");
         }
         HeroSpriteMainLobby2 hero = Obj<HeroSpriteMainLobby2>("Hero", go, false);
         hero.HeroJump = Jumps(hero.gameObject);

@@ -19,10 +19,12 @@ public static partial class Scenes
         lobby.MissionGUI = Obj("MissionGUI", go, false);
         string[] items = { null, "StageClearItem", null, "TicketItem", "BestMivolorComboItem" };
         string[] names = { "PlayTime", "StageClear", "TotalKill", "TotalMivolor", "BestMivolorCombo" };
+        string[] claims = { "GetPlayTimeMissionGold", "GetStageClearItem", "GetTotalKillClearGold", "GetTotalMivolorItem", "GetBestMivolorComboItem" };
         for (int i = 0; i < 5; i++)
         {
             Button b = Obj<Image>(names[i] + "Button", lobby.MissionGUI).gameObject.AddComponent<Button>();
             typeof(MissionSystem).GetField(names[i] + "Button").SetValue(missions, b);
+            Wire(b.gameObject, missions, claims[i]);
             typeof(MissionSystem).GetField(names[i] + "MissionText").SetValue(missions, Obj<Text>(names[i] + "MissionText", b.gameObject));
             if (items[i] != null)
                 typeof(MissionSystem).GetField(items[i]).SetValue(missions, Obj(items[i], b.gameObject, false));

@@ -129,7 +129,9 @@ public static partial class Scenes
         Fill(tap);
         gm.NinjaIssnButtonGUI = Obj<Button>("NinjaIssnButtonGUI", gmGo, false).gameObject;
         gm.BottomButtons = Obj("BottomButtons", gmGo, false);
-        Fill(Obj<Slow>("Slow", gm.BottomButtons));
+        Slow slow = Fill(Obj<Slow>("Slow", gm.BottomButtons));
+        Wire(slow.SlowButton.gameObject, slow, "SlowStart");
+        Wire(gm.NinjaIssnButtonGUI, gm, "SuperMivolor");
         CautionGUI caution = Obj<CautionGUI>("CautionGUI", gmGo, false);
         caution.CautionColor = new[] { Color.clear, Color.red, Color.white };
         gm.CautionGUI = Fill(caution).gameObject;
@@ -144,6 +146,7 @@ public static partial class Scenes
         mn.MNCountText = Obj<Text>("MNCountText", gm.MNCountGUI);
 
         IlsumGUI ilsum = Obj<IlsumGUI>("IlSumGUI", gmGo, false);
+        ilsum.Fade = gm.Fade = Obj("Fade", gmGo, false);
         ilsum.Ani = ilsum.gameObject.AddComponent<Animator>();
         ilsum.JudgeName = new[] { "MISS", "GOOD", "GREAT", "PERFECT", "SUPER MIVOLOR" };
         gm.IlSumGUI = Fill(ilsum).gameObject;

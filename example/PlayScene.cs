@@ -41,6 +41,7 @@ public static partial class Scenes
         g.MainCamera = Obj<Camera>("MainCamera").gameObject;
         g.BottomButtons = Obj("BottomButtons", gm, false);
         g.SlashButton = Obj("SlashButton", g.BottomButtons);
+        Wire(g.SlashButton, g, "Slash");
         g.SlowButton = Obj("SlowButton", g.BottomButtons);
         g.SlowOffButton = Obj("SlowOffButton", g.BottomButtons);
         GameObject clear = Obj("StageClearGUI", gm, false);
@@ -59,7 +60,8 @@ public static partial class Scenes
         m.TotalMivolorButton = Btn("TotalMivolorButton", m.gameObject);
         m.BestMivolorComboButton = Btn("BestMivolorComboButton", m.gameObject);
         Fill(m);
-        Fill(Obj<MivolorLevelGUI>("MivolorLevelGUI", sc.StagClearButtons));
+        MivolorLevelGUI level = Fill(Obj<MivolorLevelGUI>("MivolorLevelGUI", sc.StagClearButtons));
+        Wire(level.MivolorButton.gameObject, level, "LevelupButton");
         Fill(sc, 3);
         GameObject pots = Obj("PotBonus", clear);
         pots.AddComponent<Animator>();

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -16,6 +17,15 @@ public static partial class Scenes
         Host.Register("Play", Play);
         Host.Register("Play2", Play2);
         Host.Register("MainLobby", MainLobby);
+    }
+
+    // The buttons' onClick as the scene file wires them: pressing `button` calls `method` of `target` with `arg`.
+    public static readonly List<(GameObject button, Component target, string method, string arg)> Wired = new List<(GameObject, Component, string, string)>();
+
+    static void Wire(GameObject button, Component target, string method, string arg = null)
+    {
+        Wired.RemoveAll(w => !w.button);
+        Wired.Add((button, target, method, arg));
     }
 
     // An object named after the field that holds it; panels that scripts open start inactive.

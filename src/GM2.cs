@@ -447,7 +447,6 @@ public class GM2 : MonoBehaviour
     // OnApplicationPause.
     Adviewed = true;
     UnityAdsCheck.Instance.ShowRewardedAd(0);
-      MivolorDataCheck.Instance.ADSViewCounting();
 
   }
 

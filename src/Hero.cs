@@ -222,6 +222,7 @@ public class Hero : MonoBehaviour
         {
             GM.Instance.LimitTime += 15;
         }
+        GM.Instance.ContinueYes = true;
         GM.Instance.FailMivolor();
     }
 
@@ -312,6 +313,7 @@ public class Hero : MonoBehaviour
         {
             Debug.Log("CurrentBestIlSumCombo" + CurrentBestIlSumCombo);
             CurrentBestIlSumCombo = CurrentIlSumCombo;
+            BestIlSumCombo = CurrentBestIlSumCombo;
             PlayerPrefs.SetInt("BestIlSumCombo", CurrentBestIlSumCombo);
         }
         CurrentIlSumCombo = 0;

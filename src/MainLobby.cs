@@ -114,6 +114,7 @@ public class MainLobby : MonoBehaviour {
         if (TicketCount >= 1)
         {
             _isEventOpen = true;
+            TicketCount--;
             SaveTicketCount();
             GetComponent<AudioSource>().Stop();
             StartCoroutine(EventOpenDelay());

@@ -239,6 +239,7 @@ public class MivolorDataCheck : MonoBehaviour
 
         // Coins are written to PlayerPrefs before GM2.MnCounting runs.
         GoldCount(GetGold);
+        TotalKillCheck();
         GM2.Instance.MnCounting();
     }
 
@@ -303,17 +304,12 @@ public class MivolorDataCheck : MonoBehaviour
         PlayerPrefs.SetInt("TotalKill", TotalKill);
     }
 
-    /// <summary>
-    /// TotalKillCheck adds CurrentKill on every call, so calling SaveData twice for one run counts
-    /// those kills twice.
-    /// </summary>
     public void SaveData()
     {
         PlayerPrefs.SetInt("MNCount", MNCount);
         PlayerPrefs.SetInt("LastEXP", LastEXP);
         PlayerPrefs.SetInt("NinjaLevel", NinjaLevel);
         BestMivolorComboCheck();
-        TotalKillCheck();
     }
 
     /// <summary>

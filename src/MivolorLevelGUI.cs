@@ -40,7 +40,11 @@ public class MivolorLevelGUI : MonoBehaviour
     public void LevelupButton()
     {
         // The cost and the button state are refreshed right after the level changes.
+        Hero.Instance.GoldCount -= _lvUpValue;
+        PlayerPrefs.SetInt("GoldCount", Hero.Instance.GoldCount);
+        GM.Instance.StageClearGUI.GetComponent<StageClear>().TypingGoldMN();
         Hero.Instance.MivolorLevel++;
+        PlayerPrefs.SetInt("MivolorLevel", Hero.Instance.MivolorLevel);
         MivolorLevelUpGUICheck();
     }
 }

@@ -78,7 +78,7 @@ public class Slow : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        if (isSlowstart)
+        if (isSlowstart && Time.timeScale != 0)
         {
             SlowPoint -= Time.deltaTime;
             Time.timeScale = 0.3f;

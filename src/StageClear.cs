@@ -164,11 +164,12 @@ public class StageClear : MonoBehaviour {
         Hero.Instance.GoldCount += _value;
         PlayerPrefs.SetInt("GoldCount", Hero.Instance.GoldCount);
         int _max = _value;
+        _goldbonusvalue = 0;
 
         for (int a = 0; a < 100; a++)
         {
 
-            _goldbonusvalue += 11;
+            _goldbonusvalue += _max / 100 + 1;
 
             if (_goldbonusvalue >= _value) {
                 _goldbonusvalue = _value;
@@ -179,6 +180,7 @@ public class StageClear : MonoBehaviour {
         }
 
         _currentGoldValue = Hero.Instance.GoldCount;
+        GoldCountText.text = "" + _currentGoldValue;
         Debug.Log("GoldCount" +Hero.Instance.GoldCount);
         yield return new WaitForSeconds(1.5f);
 

@@ -32,6 +32,11 @@ public class StageItem : MonoBehaviour
             }
            
         }
+        else
+        {
+            Done.SetActive(false);
+            StarLimit.SetActive(false);
+        }
 
         // Stage number across themes, 21 per theme: theme 1, StageNo 5 gives 26.
         _totalStageNo = StageNo + MivolorDataCheck.Instance.CurrentThemeNo * 21;

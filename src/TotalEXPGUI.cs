@@ -55,7 +55,7 @@ public class TotalEXPGUI : MonoBehaviour
         yield return new WaitForSeconds(1f);
 
         // Only the needed points are counted off here. The decrement leaves the surplus in _exp.
-        if (_exp >= _levelUpEXP)
+        while (_exp >= _levelUpEXP)
         {
             
             for (int i = 0; i < _levelUpEXP; i++)
@@ -82,13 +82,12 @@ public class TotalEXPGUI : MonoBehaviour
             }
 
 
-            // The surplus becomes the stored experience toward the new rank.
-            _lastEXP = _exp;
+            // The new rank starts from zero; the surplus left in _exp is counted on below.
+            _lastEXP = 0;
 
             DataRefresh();
 
         }
-        else
         {
             for (int i = 0; i < _exp; i++)
             {
@@ -98,7 +97,7 @@ public class TotalEXPGUI : MonoBehaviour
 
                 yield return new WaitForSeconds(0.001f);
             }
-            // All points fit below the threshold, so the rank stays the same.
+            // The points left below the threshold are added to the stored experience.
             _lastEXP = _exp + _lastEXP;
 
             DataRefresh();

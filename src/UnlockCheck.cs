@@ -33,7 +33,7 @@ public class UnlockCheck : MonoBehaviour
 
     void UnlockPopUpCheck()
     {
-        // Rank unlocks are checked first, 2 before 6. Only these set UnlockChecked.
+        // Rank unlocks are checked first, 2 before 6.
         if (MivolorDataCheck.Instance.NinjaLevel >= NinjaDataCheck.Instance.GetData(2).UnlockLevel && UnlockedDone[2] != 1)
         {
             UnlockChecked = true;
@@ -44,8 +44,6 @@ public class UnlockCheck : MonoBehaviour
             UnlockChecked = true;
             UnlockOpen("Ninja", 6);
         }
-        // A boss or coin unlock can also fire in the same pass. Each UnlockOpen overwrites
-        // UnlockedNo.
         if (!UnlockChecked && MivolorDataCheck.Instance.BossClear[0] == 1 && UnlockedDone[1] != 1)
         {
             UnlockOpen("Ninja", 1);
@@ -79,6 +77,7 @@ public class UnlockCheck : MonoBehaviour
     void UnlockOpen(string type,int _no)
     {
         MivolorDataCheck.Instance.UnlockedNo = _no;
+        UnlockChecked = true;
         // The flag is saved before the popup opens, so the same unlock never pops up again.
         UnlockedDone[_no] = 1;
         PlayerPrefs.SetInt("UnlockedDone_" + _no, 1);

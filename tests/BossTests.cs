@@ -9,7 +9,7 @@ public class BossTests : SceneTest
     // SlashButtonOn and SlashButtonOff.
     static readonly string[] Approach = { "call BossArea.HeroRun", "call BossArea.BossRun", "call BossBattle.CameraZoom", "call BossBattle.TimeSlow", "call BossBattle.SlashButtonOn" };
     static readonly string[] Strike = { "call BossBattle.SlashButtonOff", "call BossBattle.TimeReset", "call BossBattle.CameraReset", "call BossBattle.BossSlashCheck", "call BossBattle.BloodLineOn", "call BossBattle.Judge", "call BossBattle.BloodLineOff" };
-    const string Press = "call BossBattle.BossAttackCheck";
+    const string Press = "call SlashButton.BossAttackCheck";
 
     static string Pattern() => Obj("BossArea").GetComponent<Animator>().LastState;
 
@@ -103,7 +103,7 @@ public class BossTests : SceneTest
         Assert.Equal(1, PlayerPrefs.GetInt("InfinityOpen_2"));
         Assert.Equal(1, PlayerPrefs.GetInt("BossClear_2"));
         Assert.Equal(0, PlayerPrefs.GetInt("OpenTheme_1"));
-        Do("call Epilogue.MainLobby", "wait 0.1");
+        Do("call NextButton.MainLobby", "wait 0.1");
         Assert.Equal("MainLobby", Host.SceneName);
     }
 

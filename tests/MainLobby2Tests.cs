@@ -19,8 +19,10 @@ public class MainLobby2Tests : SceneTest
 
     static int Stars(string stage) => (Child(stage, "Star0") ? 1 : 0) + (Child(stage, "Star1") ? 1 : 0) + (Child(stage, "Star2") ? 1 : 0);
 
+    // The theme opened and its stages 1..last cleared with the given stars.
     static void Stages(int theme, int last, int stars)
     {
+        Prefs(("OpenTheme_" + theme, 1));
         for (int n = 1; n <= last; n++)
             Prefs(("Theme" + theme + "StageClear_" + n, 1), ("Theme" + theme + "StarValue_" + n, n <= 20 ? stars : 0));
     }
@@ -57,7 +59,7 @@ public class MainLobby2Tests : SceneTest
         Stages(0, 3, 0);
         Prefs(("Theme0StarValue_1", 3), ("Theme0StarValue_2", 2));
         Start("MainLobby2");
-        Do("wait 2", "call MainLobby2.ThemeSelecting 0", "wait 1.2");
+        Do("wait 2", "call ThemeSelect0.ThemeSelecting 0", "wait 1.2");
         Assert.Equal("AREA 1", Text("MainTitleText"));
         Assert.Equal("5", Text("StarCountText"));
         Assert.Equal(2, Stars("Stage2"));
@@ -75,7 +77,7 @@ public class MainLobby2Tests : SceneTest
     {
         Stages(0, 1, 0);
         Start("MainLobby2");
-        Do("wait 2", "call MainLobby2.ThemeSelecting 0", "wait 1.2", "call Stage1.SelectStage", "wait 1");
+        Do("wait 2", "call ThemeSelect0.ThemeSelecting 0", "wait 1.2", "call Stage1.SelectStage", "wait 1");
         Assert.Equal("Tutorial", Host.SceneName);
     }
 
@@ -85,7 +87,7 @@ public class MainLobby2Tests : SceneTest
         Stages(1, 21, 3);
         Prefs(("Theme1StarValue_20", 2));
         Start("MainLobby2");
-        Do("wait 2", "call MainLobby2.ThemeSelecting 1", "wait 1.2");
+        Do("wait 2", "call ThemeSelect1.ThemeSelecting 1", "wait 1.2");
         Assert.Equal("59", Text("StarCountText"));
         Assert.False(Interactable("Stage21"));
         Assert.NotNull(Child("Stage21", "StarLimit"));
@@ -96,7 +98,7 @@ public class MainLobby2Tests : SceneTest
     {
         Stages(1, 21, 3);
         Start("MainLobby2");
-        Do("wait 2", "call MainLobby2.ThemeSelecting 1", "wait 1.2");
+        Do("wait 2", "call ThemeSelect1.ThemeSelecting 1", "wait 1.2");
         Assert.True(Interactable("Stage21"));
         Assert.NotNull(Child("Stage21", "OpenInfo"));
         Do("call Stage21.SelectStage", "wait 1");
@@ -110,9 +112,25 @@ public class MainLobby2Tests : SceneTest
         Stages(2, 21, 3);
         Prefs(("BossClear_2", 1));
         Start("MainLobby2");
-        Do("wait 2", "call MainLobby2.ThemeSelecting 2", "wait 1.2");
+        Do("wait 2", "call ThemeSelect2.ThemeSelecting 2", "wait 1.2");
         Assert.False(Interactable("Stage21"));
         Assert.NotNull(Child("Stage21", "Done"));
+    }
+
+    [Fact]
+    public void BossSlotShowsOnlyItsOwnThemesState()
+    {
+        Stages(0, 21, 3);
+        Prefs(("Theme0StarValue_20", 2), ("BossClear_1", 1), ("Theme2StageClear_1", 1), ("OpenTheme_2", 1));
+        Stages(1, 21, 3);
+        Start("MainLobby2");
+        Do("wait 2", "call ThemeSelect0.ThemeSelecting 0", "wait 1.2", "call MissionListGUI.BackBtn", "wait 1");
+        Do("call ThemeSelect1.ThemeSelecting 1", "wait 1.2");
+        Assert.NotNull(Child("Stage21", "Done"));
+        Assert.Null(Child("Stage21", "StarLimit"));
+        Do("call MissionListGUI.BackBtn", "wait 1", "call ThemeSelect2.ThemeSelecting 2", "wait 1.2");
+        Assert.NotNull(Child("Stage21", "Lock"));
+        Assert.Null(Child("Stage21", "Done"));
     }
 
     [Fact]
@@ -120,7 +138,7 @@ public class MainLobby2Tests : SceneTest
     {
         Stages(4, 1, 1);
         Start("MainLobby2");
-        Do("wait 2", "call MainLobby2.ThemeSelecting 4", "wait 1.2");
+        Do("wait 2", "call ThemeSelect4.ThemeSelecting 4", "wait 1.2");
         Assert.Equal(1, Stars("Stage1"));
         Assert.False(Interactable("Stage2"));
     }
@@ -299,6 +317,19 @@ public class MainLobby2Tests : SceneTest
         Start("MainLobby2");
         Do("wait 2");
         Assert.Null(Obj("UnlockGUI"));
+    }
+
+    [Fact]
+    public void OneUnlockPopupAStartTheNextAtTheNextStart()
+    {
+        Prefs(("BossClear_0", 1), ("MNCount", 2500));
+        Start("MainLobby2");
+        Do("wait 1.6");
+        Assert.Equal("Hero1", Obj("HeroIcon").GetComponent<Image>().sprite.name);
+        Assert.Equal(0, PlayerPrefs.GetInt("UnlockedDone_9"));
+        Start("MainLobby2");
+        Do("wait 1.6");
+        Assert.Equal("Hero9", Obj("HeroIcon").GetComponent<Image>().sprite.name);
     }
 
     [Fact]

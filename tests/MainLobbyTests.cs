@@ -17,7 +17,7 @@ public class MainLobbyTests : SceneTest
         Assert.Equal("GET 100G", Text("PlayTimeMissionText"));
         Assert.True(Btn("PlayTimeButton").interactable);
 
-        Do("call MainLobby.GetPlayTimeMissionGold", "call MainLobby.GetTotalMivolorItem");
+        Do("call PlayTimeButton.GetPlayTimeMissionGold", "call TotalMivolorButton.GetTotalMivolorItem");
         Assert.Equal("600G", Text("GoldCountText"));
         Assert.Equal("5/10", Text("PlayTimeMissionText"));
         Assert.False(Btn("PlayTimeButton").interactable);
@@ -25,6 +25,7 @@ public class MainLobbyTests : SceneTest
 
         Do("call MainLobby.CloseMissionGUI", "call MainLobby.OpenEventGUI", "call MainLobby.GoEvent");
         Assert.NotNull(Obj("EventBattleOpenGUI"));
+        Assert.Equal(0, PlayerPrefs.GetInt("TicketCount"));
         Do("wait 1.5");
         Assert.Equal("GoEvent", Obj("BackGround").GetComponent<Animator>().LastState);
         Do("call BackGround.HeroJump", "call BackGround.GotoBoss", "wait 1");
@@ -78,7 +79,7 @@ public class MainLobbyTests : SceneTest
         Assert.NotNull(Obj("StageClearItem"));
         Assert.NotNull(Obj("MissionInfoGUI"));
 
-        Do("call MainLobby.GetStageClearItem", "call MainLobby.GetBestMivolorComboItem");
+        Do("call StageClearButton.GetStageClearItem", "call BestMivolorComboButton.GetBestMivolorComboItem");
         Assert.Equal("X6", Text("MNItemCountText"));
         Assert.Equal(6, PlayerPrefs.GetInt("MNCount"));
         Assert.Equal(102, PlayerPrefs.GetInt("_nextStageClearMissionNo"));
@@ -93,7 +94,7 @@ public class MainLobbyTests : SceneTest
     {
         Prefs(("TotalPlayCount", 300), ("_nextPlayTimeMissionNo", 10), ("GoldCount", 100));
         Start("MainLobby");
-        Do("call MainLobby.OpenMissionGUI", "call MainLobby.GetPlayTimeMissionGold");
+        Do("call MainLobby.OpenMissionGUI", "call PlayTimeButton.GetPlayTimeMissionGold");
         Assert.Equal("1600G", Text("GoldCountText"));
         Assert.Equal("All CLEAR!", Text("PlayTimeMissionText"));
         Assert.False(Btn("PlayTimeButton").interactable);

@@ -92,7 +92,7 @@ public class Play2Tests : SceneTest
         Assert.True(Obj("NinjaIssnButtonGUI").GetComponent<Button>().interactable);
         Assert.False(Shown("FeverMark2"));
 
-        Do("call GM2.SuperMivolor", "wait 1");
+        Do("call NinjaIssnButtonGUI.SuperMivolor", "wait 1");
         Assert.Equal("SUPER MIVOLOR", Text("JudgeText"));
         Assert.Equal(15, Data.CurrentKill);
         // The super slash clip's last event moves the hero on.
@@ -113,6 +113,7 @@ public class Play2Tests : SceneTest
         Assert.False(Shown("ContinueGUI"));
         Assert.False(Hero2.Instance.IsDie);
         Assert.Equal(3, Hero2.Instance.AreaNo);
+        Assert.Equal(1, PlayerPrefs.GetInt("AdsViewCount"));
 
         Do("wait 16");
         Assert.True(Shown("GameOverGUI"));
@@ -151,12 +152,12 @@ public class Play2Tests : SceneTest
     [Fact]
     public void Job16And17_EndlessResultBestRoundGoldAndExp()
     {
-        PlayerPrefs.SetInt("LastEXP", 15);
+        PlayerPrefs.SetInt("LastEXP", 19);
         Play(1, 0);
         Do("wait 0.5");
         Assert.False(Shown("RoundTime"));
-        Do("wait 6", "swipe", "wait 6", "move Map1_3 3 1", "swipe", "wait 6", "move Map2_2 2 -1", "swipe", "wait 13",
-            "call GM2.ContinuAds", "wait 21");
+        Do("wait 6", "swipe", "wait 6", "swipe", "wait 6", "swipe", "wait 6", "swipe", "wait 6", "move Map4_3 3 1", "swipe",
+            "wait 6", "move Map0_2 2 -1", "swipe", "wait 14", "call GM2.ContinuAds", "wait 21");
         Assert.True(Shown("ResultGUI"));
         int best = Data.CurrentGameRoundNo;
         Assert.Equal(best, PlayerPrefs.GetInt("BestStageClear_1"));
@@ -165,12 +166,13 @@ public class Play2Tests : SceneTest
         Assert.Equal("" + 1 * (best - 2) * 50, Text("GoldText"));
         Assert.Equal(1 * (best - 2) * 50, PlayerPrefs.GetInt("MNCount"));
 
-        // 1 Perfect x3 + 5 kills = 8 points: 5 reach rank 1 (needExp 20), 3 are kept toward rank 2.
-        Assert.Equal("E.X.P = 8", Text("ExpText"));
-        Assert.Equal(1, PlayerPrefs.GetInt("NinjaLevel"));
-        Assert.Equal(3, PlayerPrefs.GetInt("LastEXP"));
-        Assert.Equal("GENIN 1", Text("GradeText"));
-        Assert.Equal("3 / 30", Text("EXPCountText"));
+        // 4 Perfects x3 + 20 kills = 32 points: 1 reaches rank 1 (needExp 20), 30 rank 2, 1 is kept toward rank 3.
+        Assert.Equal("E.X.P = 32", Text("ExpText"));
+        Assert.Equal(2, PlayerPrefs.GetInt("NinjaLevel"));
+        Assert.Equal(1, PlayerPrefs.GetInt("LastEXP"));
+        Assert.Equal("GENIN 2", Text("GradeText"));
+        Assert.Equal("1 / 40", Text("EXPCountText"));
+        Assert.Equal(20, PlayerPrefs.GetInt("TotalKill"));
     }
 
     [Fact]
@@ -179,10 +181,17 @@ public class Play2Tests : SceneTest
         Play(0, 2);
         Do("wait 1", "key Escape");
         Assert.False(Shown("ExitGUI"));
-        Do("wait 5.5", "call Slow.SlowStart", "wait 0.5");
+        Do("wait 5.5", "call SlowButton.SlowStart", "wait 0.5");
         Assert.True(GM2.Instance.IsSlow);
         Assert.Equal(0.3f, Time.timeScale);
         Assert.Equal(9, PlayerPrefs.GetInt("SlowCount"));
+        Slider slow = Obj("SlowSlider").GetComponent<Slider>();
+        float point = slow.value;
+        Do("key Escape", "wait 1");
+        Assert.Equal(0f, Time.timeScale);
+        Assert.Equal(point, slow.value);
+        Do("call GM2.CloseExit", "wait 0.1");
+        Assert.Equal(0.3f, Time.timeScale);
         float time = Hero2.Instance.LimitTime;
         Do("wait 1");
         Assert.InRange(time - Hero2.Instance.LimitTime, 0.02f, 0.04f);

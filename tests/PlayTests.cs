@@ -11,13 +11,13 @@ public class PlayTests : SceneTest
     static void ClearArea()
     {
         string area = Area();
-        Do("call GM.Slash", "wait 3.6", "call " + area + ".AreaNo", "wait 5.5");
+        Do("call SlashButton.Slash", "wait 3.6", "call " + area + ".AreaNo", "wait 5.5");
     }
 
     // One piece of the hero's area moved out of line, then a slash: fewer than five in the zone.
     static void FailSlash()
     {
-        Do("move " + Area() + "_Map2 0 2", "call GM.Slash", "wait 3");
+        Do("move " + Area() + "_Map2 0 2", "call SlashButton.Slash", "wait 3");
     }
 
     // The stage's end without playing its five areas: the hero past area 5 with the clock stopped (as after
@@ -42,7 +42,7 @@ public class PlayTests : SceneTest
         float start = GM.Instance.LimitTime;
         Assert.InRange(start, 59.8f, 59.9f);
 
-        Do("call GM.Slash", "wait 3.6");
+        Do("call SlashButton.Slash", "wait 3.6");
         Assert.Equal(1, Hero.Instance.CurrentIlSumCombo);
         Assert.Equal("1", Text("IlSumComboText"));
         // The clock runs on while the zone is open (0.5 s), then stops; the success adds 3 s.
@@ -111,7 +111,7 @@ public class PlayTests : SceneTest
         Start("Play");
         Do("wait 4.2");
         Hero.Instance.IlSumCount = 1;
-        Do("call GM.Slash", "wait 3");
+        Do("call SlashButton.Slash", "wait 3");
         Assert.Equal(3, Hero.Instance.LifeValue);
         Assert.Equal(0, Hero.Instance.CurrentIlSumCombo);
         Assert.False(Hero.Instance.IsIlSum);
@@ -140,9 +140,8 @@ public class PlayTests : SceneTest
         Assert.Equal(1, PlayerPrefs.GetInt("AdsViewCount"));
         Assert.True(GM.Instance.IsPlayTime);
 
+        // A continue is offered once: the next end is the game over.
         FailSlash();
-        Assert.NotNull(Obj("ContinueGUI"));
-        Do("call GM.GameOver", "wait 1");
         Assert.Null(Obj("ContinueGUI"));
         Assert.NotNull(Obj("GameOverGUI"));
         Assert.True(GM.Instance.IsGameOver);
@@ -225,8 +224,9 @@ public class PlayTests : SceneTest
         PlayerPrefs.SetInt("BestIlSumCombo", 2);
         PlayerPrefs.SetInt("_nextTotalKillMissionNo", 211);
         PlayerPrefs.SetInt("GoldCount", 4800);
-        ClearAt(20, 0);
-        Assert.Equal(4800 + 420, PlayerPrefs.GetInt("GoldCount"));
+        ClearAt(70, 0);
+        Assert.Equal(4800 + 1470, PlayerPrefs.GetInt("GoldCount"));
+        Assert.Equal("6270", Text("GoldCountText"));
 
         Assert.Equal("GET 100G", Text("PlayTimeMissionText"));
         Assert.True(Obj("PlayTimeButton").GetComponent<Button>().interactable);
@@ -236,7 +236,7 @@ public class PlayTests : SceneTest
         Assert.False(Obj("TotalKillButton").GetComponent<Button>().interactable);
 
         Do("call Mission.GetPlayTimeMissionGold", "call Mission.GetStageClearItem", "wait 5");
-        Assert.Equal(5220 + 100, PlayerPrefs.GetInt("GoldCount"));
+        Assert.Equal(6270 + 100, PlayerPrefs.GetInt("GoldCount"));
         Assert.Equal("5/10", Text("PlayTimeMissionText"));
         Assert.False(Obj("PlayTimeButton").GetComponent<Button>().interactable);
         Assert.Equal(102, PlayerPrefs.GetInt("_nextStageClearMissionNo"));
@@ -244,8 +244,24 @@ public class PlayTests : SceneTest
 
         Assert.Equal("LV. 5000", Text("LevelUpValueText"));
         Assert.True(Obj("MivolorButton").GetComponent<Button>().interactable);
-        Do("call MivolorLevelGUI.LevelupButton");
+        Do("call MivolorButton.LevelupButton");
         Assert.Equal("LV. 10000", Text("LevelUpValueText"));
         Assert.False(Obj("MivolorButton").GetComponent<Button>().interactable);
+        Assert.Equal(1370, PlayerPrefs.GetInt("GoldCount"));
+        Assert.Equal("1370", Text("GoldCountText"));
+        Assert.Equal(2, PlayerPrefs.GetInt("MivolorLevel"));
+    }
+
+    [Fact]
+    public void ABestComboSetInThisRunShowsOnTheMissionPanel()
+    {
+        Start("Play");
+        Do("wait 4.2");
+        ClearArea();
+        FailSlash();
+        Hero.Instance.AreaNo = 6;
+        GM.Instance.IsPlayTime = false;
+        Do("call GM.NextArea", "wait 11");
+        Assert.Equal("1/2", Text("BestMivolorComboMissionText"));
     }
 }
