@@ -23,7 +23,7 @@ public static class Commands
                 case "swipe": Host.Swipe(new Vector3(200, 500, 0), new Vector3(900, 500, 0)); break;
                 case "pause": Host.ApplicationPause(true); break;
                 case "resume": Host.ApplicationPause(false); break;
-                case "move": Move(w[1], float.Parse(w[2]), float.Parse(w[3])); break;
+                case "move": Move(w[1], float.Parse(w[2], System.Globalization.CultureInfo.InvariantCulture), float.Parse(w[3], System.Globalization.CultureInfo.InvariantCulture)); break;
                 case "show": Show(); break;
                 case "prefs": Host.Output(File.Exists(Host.PrefsPath) ? File.ReadAllText(Host.PrefsPath).TrimEnd() : ""); break;
                 default: Host.Output("error: unknown command '" + w[0] + "'"); break;

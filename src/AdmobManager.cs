@@ -28,22 +28,22 @@ public class AdmobManager : MonoBehaviour
         bannerView.Destroy();
     }
 
+    // The banner goes with its object: GM2 removes the object for a no-ads player.
+    void OnDestroy()
+    {
+        bannerView.Destroy();
+    }
+
     public void InterstitialAdCheck()
     {
         interstitial = new InterstitialAd(interstitialAdUnitId);
         interstitial.OnAdLoaded += HandleOnAdLoaded;
-        interstitial.OnAdClosed += HandleOnAdClosed;
         interstitial.LoadAd(new AdRequest.Builder().Build());
     }
 
     void HandleOnAdLoaded(object sender, EventArgs args)
     {
         GM2.Instance.ADSOK = true;
-    }
-
-    void HandleOnAdClosed(object sender, EventArgs args)
-    {
-        interstitial.Destroy();
     }
 
     public void ShowInterstitialAd()

@@ -9,7 +9,6 @@ public class Continue2GUI : MonoBehaviour
 {
     public void ContinueResult()
     {
-        gameObject.SetActive(false);
         // The music was paused when the hero went down.
         GM2.Instance.InGameBGM.Play();
         Hero2.Instance.Continue();

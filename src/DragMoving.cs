@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Turns a swipe into GM2's slash. A press starts the drag; lifting the finger after it moved at
-/// least MinDragDistance pixels slashes once, if GM2 is Available and not DragCancel. Slash
+/// least MinDragDistance pixels slashes once, only in play: GM2 is Available, not DragCancel, the
+/// run has started and not ended (IsGameStart), and the pause popup is closed (TimePause). Slash
 /// clears Available, so the next slash waits for the next area.
 /// </summary>
 public class DragMoving : MonoBehaviour
@@ -23,7 +24,8 @@ public class DragMoving : MonoBehaviour
         if (Input.GetMouseButtonUp(0) && _isDrag)
         {
             _isDrag = false;
-            if (Vector3.Distance(_startPos, Input.mousePosition) >= MinDragDistance && GM2.Instance.Available && !GM2.Instance.DragCancel)
+            if (Vector3.Distance(_startPos, Input.mousePosition) >= MinDragDistance && GM2.Instance.Available && !GM2.Instance.DragCancel
+                && GM2.Instance.IsGameStart && !MivolorDataCheck.Instance.TimePause)
             {
                 GM2.Instance.Slash();
             }
@@ -36,6 +38,5 @@ public class DragMoving : MonoBehaviour
     public void Initialization()
     {
         _isDrag = false;
-        _startPos = Vector3.zero;
     }
 }

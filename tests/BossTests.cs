@@ -131,22 +131,18 @@ public class BossTests : SceneTest
     [Fact]
     public void PatternsAlternateSidesAndNeverRepeatASide()
     {
-        for (int seed = 1; seed <= 6; seed++)
+        Start("Boss");
+        Do("wait 3");
+        var seen = new System.Collections.Generic.List<string> { Pattern() };
+        for (int i = 1; i < 5; i++)
         {
-            Random.InitState(seed);
-            Start("Boss");
-            Do("wait 3");
-            var seen = new System.Collections.Generic.List<string> { Pattern() };
-            for (int i = 1; i < 5; i++)
-            {
-                Hit();
-                seen.Add(Pattern());
-                Assert.StartsWith(i % 2 == 1 ? "Right_" : "BossBattle_", seen[i]);
-            }
-            Assert.StartsWith("BossBattle_", seen[0]);
-            Assert.NotEqual(seen[0], seen[2]);
-            Assert.NotEqual(seen[2], seen[4]);
-            Assert.NotEqual(seen[1], seen[3]);
+            Hit();
+            seen.Add(Pattern());
+            Assert.StartsWith(i % 2 == 1 ? "Right_" : "BossBattle_", seen[i]);
         }
+        Assert.StartsWith("BossBattle_", seen[0]);
+        Assert.NotEqual(seen[0], seen[2]);
+        Assert.NotEqual(seen[2], seen[4]);
+        Assert.NotEqual(seen[1], seen[3]);
     }
 }

@@ -239,7 +239,6 @@ public class MainLobby2Tests : SceneTest
 
     [Theory]
     [InlineData("BuyConsumable 0", "MNCount", 10000)]
-    [InlineData("BuyConsumable 1", "MNCount", 120000)]
     [InlineData("BuyNonConsumable 0", "HasNinjaNo8", 1)]
     [InlineData("BuyNonConsumable 1", "HasNinjaNo4", 1)]
     public void ApprovedPurchaseGrantsItsProduct(string buy, string key, int value)

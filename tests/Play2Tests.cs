@@ -203,8 +203,9 @@ public class Play2Tests : SceneTest
         Assert.True(Shown("ExitGUI"));
         Assert.Equal(0f, Time.timeScale);
         time = Hero2.Instance.LimitTime;
-        Do("wait 1");
+        Do("swipe", "wait 1");
         Assert.Equal(time, Hero2.Instance.LimitTime);
+        Assert.True(GM2.Instance.Available);    // no slash under the popup
         Do("call GM2.CloseExit");
         Assert.False(Shown("ExitGUI"));
         Assert.Equal(1f, Time.timeScale);
@@ -259,6 +260,7 @@ public class Play2Tests : SceneTest
         Play(0, 2);
         Do("wait 1");
         Assert.Equal(bannerGone, !Obj("Admob"));
+        Assert.Equal(bannerGone, Log.Last(l => l.StartsWith("[ad] banner")) == "[ad] banner removed");
         GM2.Instance.GameOver(0);
         Do("wait 1");
         Assert.Equal(shown, Logged("[ad] interstitial shown"));

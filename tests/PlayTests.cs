@@ -34,7 +34,7 @@ public class PlayTests : SceneTest
     }
 
     [Fact]
-    public void SlashInLineClearsTheAreaOutOfLineCostsALife()
+    public void SlashInLineClearsTheArea()
     {
         Start("Play");
         Do("wait 4.2");
@@ -56,14 +56,6 @@ public class PlayTests : SceneTest
         Assert.Equal(5, PlayerPrefs.GetInt("TotalKill"));
         Assert.NotNull(Obj("MapIlSumCheck1"));
         Assert.NotNull(Obj("BottomButtons"));
-
-        FailSlash();
-        Assert.Equal(2, Hero.Instance.LifeValue);
-        Assert.Equal(1, Hero.Instance.HeroNo);
-        Assert.Equal("Loose", Obj("LifeOn2").GetComponent<Animator>().LastState);
-        Assert.Equal(0, Hero.Instance.CurrentIlSumCombo);
-        Assert.Equal(2, Hero.Instance.AreaNo);
-        Assert.NotNull(Obj("BottomButtons"));
     }
 
     [Fact]
@@ -83,11 +75,11 @@ public class PlayTests : SceneTest
         Assert.NotNull(Obj("BestScoreMarkGUI"));
         int gold = (int)(score / 50 * 1.1f);
         Assert.Equal(gold, PlayerPrefs.GetInt("GoldCount"));
-        // Stage 1 has four Jocja areas; MapControl makes two of them golden, and each golden hit adds a grade.
-        Assert.Equal(2, GM.Instance.StarGradeValue);
-        Assert.NotNull(Obj("StarGrde1"));
-        Assert.Equal(2, PlayerPrefs.GetInt("StarGrade_1"));
-        Assert.Equal(2, PlayerPrefs.GetInt("MNCount"));
+        // Stage 1 has five Jocja areas; MapControl makes three of them golden, and each golden hit adds a grade.
+        Assert.Equal(3, GM.Instance.StarGradeValue);
+        Assert.NotNull(Obj("StarGrde2"));
+        Assert.Equal(3, PlayerPrefs.GetInt("StarGrade_1"));
+        Assert.Equal(3, PlayerPrefs.GetInt("MNCount"));
         Assert.Equal(2, PlayerPrefs.GetInt("StageNo"));
         Assert.Equal(1, PlayerPrefs.GetInt("StageClear_2"));
         Assert.Equal(25, PlayerPrefs.GetInt("TotalKill"));

@@ -7,7 +7,6 @@ namespace UnityEngine
     {
         public static float timeScale = 1f;
         public static float deltaTime { get; internal set; }
-        public static float time { get { return (float)now; } }
         internal const float fixedDeltaTime = 0.02f;
         internal static double now, fixedAccumulator;
     }

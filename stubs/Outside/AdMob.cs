@@ -1,4 +1,4 @@
-// Stand-in for Google AdMob (GoogleMobileAds.Api): every load succeeds, a shown ad is printed.
+// Stand-in for Google AdMob (GoogleMobileAds.Api): every load succeeds, a shown ad and a removed banner are printed.
 using System;
 using UnityEngine;
 
@@ -21,13 +21,19 @@ namespace GoogleMobileAds.Api
 
     public class BannerView
     {
+        bool shown;
+
         public BannerView(string adUnitId, AdSize adSize, AdPosition position) { }
 
         public void LoadAd(AdRequest request) { }
 
-        public void Show() { Debug.Log("[ad] banner shown"); }
+        public void Show() { shown = true; Debug.Log("[ad] banner shown"); }
 
-        public void Destroy() { }
+        public void Destroy()
+        {
+            if (shown) Debug.Log("[ad] banner removed");
+            shown = false;
+        }
     }
 
     public class InterstitialAd
@@ -35,7 +41,6 @@ namespace GoogleMobileAds.Api
         bool loaded;
 
         public event EventHandler<EventArgs> OnAdLoaded;
-        public event EventHandler<EventArgs> OnAdClosed;
 
         public InterstitialAd(string adUnitId) { }
 
@@ -51,9 +56,6 @@ namespace GoogleMobileAds.Api
         {
             loaded = false;
             Debug.Log("[ad] interstitial shown");
-            if (OnAdClosed != null) OnAdClosed(this, EventArgs.Empty);
         }
-
-        public void Destroy() { loaded = false; }
     }
 }

@@ -1,6 +1,5 @@
-// Stand-in for Google Play Games (GooglePlayGames): the local player signs in at once; scores and achievements are kept, boards are printed.
+// Stand-in for Google Play Games (GooglePlayGames): the local player signs in at once; scores, achievements and boards are printed.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
 using GooglePlayGames.BasicApi;
@@ -22,22 +21,16 @@ namespace GooglePlayGames
 {
     public class PlayGamesLocalUser : ILocalUser
     {
-        public bool authenticated { get; internal set; }
         public string Email { get { return string.Empty; } }
 
         public void Authenticate(Action<bool> callback)
         {
-            authenticated = true;
             callback(true);
         }
     }
 
     public class PlayGamesPlatform : ISocialPlatform
     {
-        /// <summary>What was reported, in order: (leaderboard id, score) and (achievement id, progress).</summary>
-        public static readonly List<KeyValuePair<string, long>> ReportedScores = new List<KeyValuePair<string, long>>();
-        public static readonly List<KeyValuePair<string, double>> ReportedProgress = new List<KeyValuePair<string, double>>();
-
         static PlayGamesPlatform instance;
         readonly PlayGamesLocalUser user = new PlayGamesLocalUser();
 
@@ -59,21 +52,16 @@ namespace GooglePlayGames
             return Instance;
         }
 
-        public void SignOut()
-        {
-            user.authenticated = false;
-        }
+        public void SignOut() { }
 
         public void ReportScore(long score, string board, Action<bool> callback)
         {
-            ReportedScores.Add(new KeyValuePair<string, long>(board, score));
             Debug.Log("[gpgs] score " + score + " to " + board);
             if (callback != null) callback(true);
         }
 
         public void ReportProgress(string achievementID, double progress, Action<bool> callback)
         {
-            ReportedProgress.Add(new KeyValuePair<string, double>(achievementID, progress));
             Debug.Log("[gpgs] achievement " + achievementID + " " + progress);
             if (callback != null) callback(true);
         }
