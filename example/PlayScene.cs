@@ -59,6 +59,11 @@ public static partial class Scenes
         m.TotalKillButton = Btn("TotalKillButton", m.gameObject);
         m.TotalMivolorButton = Btn("TotalMivolorButton", m.gameObject);
         m.BestMivolorComboButton = Btn("BestMivolorComboButton", m.gameObject);
+        Wire(m.PlayTimeButton.gameObject, m, "GetPlayTimeMissionGold");
+        Wire(m.StageClearButton.gameObject, m, "GetStageClearItem");
+        Wire(m.TotalKillButton.gameObject, m, "GetTotalKillClearGold");
+        Wire(m.TotalMivolorButton.gameObject, m, "GetTotalMivolorMissionClearGold");
+        Wire(m.BestMivolorComboButton.gameObject, m, "GetBestMivolorComboItem");
         Fill(m);
         MivolorLevelGUI level = Fill(Obj<MivolorLevelGUI>("MivolorLevelGUI", sc.StagClearButtons));
         Wire(level.MivolorButton.gameObject, level, "LevelupButton");

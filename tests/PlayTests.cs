@@ -88,7 +88,7 @@ public class PlayTests : SceneTest
         Assert.Equal("1/5", Text("PlayTimeMissionText"));
         Assert.Equal("25/50", Text("TotalKillMissionText"));
         Assert.Equal("GET 100G", Text("TotalMivolorMissionText"));
-        Do("call Mission.GetTotalMivolorMissionClearGold", "wait 5");
+        Do("call TotalMivolorButton.GetTotalMivolorMissionClearGold", "wait 5");
         Assert.Equal(gold + 100, PlayerPrefs.GetInt("GoldCount"));
         Assert.Equal(302, PlayerPrefs.GetInt("_nextTotalMivolorMissionNo"));
         Assert.Equal("14/20", Text("TotalMivolorMissionText"));
@@ -227,7 +227,7 @@ public class PlayTests : SceneTest
         Assert.Equal("All CLEAR!", Text("TotalKillMissionText"));
         Assert.False(Obj("TotalKillButton").GetComponent<Button>().interactable);
 
-        Do("call Mission.GetPlayTimeMissionGold", "call Mission.GetStageClearItem", "wait 5");
+        Do("call PlayTimeButton.GetPlayTimeMissionGold", "call StageClearButton.GetStageClearItem", "wait 5");
         Assert.Equal(6270 + 100, PlayerPrefs.GetInt("GoldCount"));
         Assert.Equal("5/10", Text("PlayTimeMissionText"));
         Assert.False(Obj("PlayTimeButton").GetComponent<Button>().interactable);
