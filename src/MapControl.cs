@@ -104,6 +104,10 @@ public class MapControl : MonoBehaviour
             {
                 JocjaMapSelect(i);
             }
+            else if (_mapTypeNo[i] == 2)
+            {
+                KillingMapSelect(i);
+            }
         }
     }
 

@@ -68,10 +68,10 @@ public class MapMove : MonoBehaviour
             }
 
             Position_Y_Index += Power_Y;
-            // Wraps past the end. For example, 3605 becomes 6. This assumes Power_Y is
+            // Wraps past the end. For example, 3605 becomes 5. This assumes Power_Y is
             // non-negative and below 3600 so one subtraction lands in range.
             if ( Position_Y_Index > 3599 ) {
-                Position_Y_Index = Position_Y_Index - 3599;
+                Position_Y_Index = Position_Y_Index - 3600;
             } 
             // 맵 움직임 값
             transform.localPosition = new Vector3( transform.localPosition.x, (float)l_array[ Position_Y_Index ], transform.localPosition.z );

@@ -191,7 +191,7 @@ public class MissionSystem : MonoBehaviour
         // PlayTimeMissionCheck reloads the id from PlayerPrefs, so the save must come before the
         // recheck or the same tier would show again.
         PlayerPrefs.SetInt("_nextPlayTimeMissionNo", _nextPlayTimeMissionNo);     // 다음번호 저장
-        PlayTimeMissionCheck();                                                     // 텍스트 체크 및 변경
+        MissionCheck();                                                     // 텍스트 체크 및 변경
     }
 
 
@@ -264,7 +264,7 @@ public class MissionSystem : MonoBehaviour
 
         _nextStageClearMissionNo++;                                                         // 다음번호 입력
         PlayerPrefs.SetInt("_nextStageClearMissionNo", _nextStageClearMissionNo);     // 다음번호 저장
-        StageClearMissionCheck();                                                     // 텍스트 체크 및 변경
+        MissionCheck();                                                     // 텍스트 체크 및 변경
     }
 
 
@@ -327,7 +327,7 @@ public class MissionSystem : MonoBehaviour
         _nextTotalKillMissionNo++;                                                   // 다음번호 입력
         // The save must precede TotalKillMissionCheck, which reads the id back from PlayerPrefs.
         PlayerPrefs.SetInt("_nextTotalKillMissionNo", _nextTotalKillMissionNo);     // 다음번호 저장
-        TotalKillMissionCheck();                                                     // 텍스트 체크 및 변경
+        MissionCheck();                                                     // 텍스트 체크 및 변경
     }
 
 
@@ -389,7 +389,7 @@ public class MissionSystem : MonoBehaviour
 
         _nextTotalMivolorMissionNo++;                                                         // 다음번호 입력
         PlayerPrefs.SetInt("_nextTotalMivolorMissionNo", _nextTotalMivolorMissionNo);     // 다음번호 저장
-        TotalMivolorMissionCheck();                                                     // 텍스트 체크 및 변경
+        MissionCheck();                                                     // 텍스트 체크 및 변경
     }
 
     public void BestMivolorComboMissionCheck()        // 잇센 콤보 미션 체크
@@ -454,6 +454,6 @@ public class MissionSystem : MonoBehaviour
 
         _nextBestMivolorComboMissionNo++;                                                         // 다음번호 입력
         PlayerPrefs.SetInt("_nextBestMivolorComboMissionNo", _nextBestMivolorComboMissionNo);     // 다음번호 저장
-        BestMivolorComboMissionCheck();                                                     // 텍스트 체크 및 변경
+        MissionCheck();                                                     // 텍스트 체크 및 변경
     }
 }

@@ -32,12 +32,12 @@ public class StageItemControll : SingletonMono<StageItemControll>
         totalItem = _value;
 
 
-        // Row count for the scroll view: 100 stages gives 16 full rows plus 2 for the remainder,
-        // so 18.
+        // Row count for the scroll view: 100 stages gives 16 full rows plus 1 for the remainder,
+        // so 17.
         int _divResult = _value / 6;
         if (_value % 6 != 0)
         {
-            _divResult = _divResult + 2;
+            _divResult = _divResult + 1;
         }
 
         infinityScroll1.Setup(_divResult);

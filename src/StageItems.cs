@@ -146,16 +146,17 @@ public class StageItems : InfinityBaseItem
             Button button = item1.GetComponent<Button>();
             button.interactable = true;
             Item1StarOff.SetActive(true);
-            // StarGrade must be 0..3 to stay within the star array.
-            for (int i = 0; i < _starGrade; i++)
+            // Stars above the grade are switched off, as a reused row may still show another stage's.
+            for (int i = 0; i < 3; i++)
             {
-                Item1Star[i].SetActive(true);
+                Item1Star[i].SetActive(i < _starGrade);
             }
         }
         else if (_clear == 0)
         {
             StageNotext1.text = string.Empty;
             Lock1.SetActive(true);
+            item1.GetComponent<Button>().interactable = false;
             Item1StarOff.SetActive(false);
             // Locked slots clear all three stars because a reused row may still show stars from
             // another stage.
@@ -193,9 +194,9 @@ public class StageItems : InfinityBaseItem
             StageNotext2.text = string.Empty + ((Index * 6) + 2);
             Lock2.SetActive(false);
             Item2StarOff.SetActive(true);
-            for (int i = 0; i < _starGrade; i++)
+            for (int i = 0; i < 3; i++)
             {
-                Item2Star[i].SetActive(true);
+                Item2Star[i].SetActive(i < _starGrade);
             }
         }
     }
@@ -221,9 +222,9 @@ public class StageItems : InfinityBaseItem
             StageNotext3.text = string.Empty + ((Index * 6) + 3);
             Lock3.SetActive(false);
             Item3StarOff.SetActive(true);
-            for (int i = 0; i < _starGrade; i++)
+            for (int i = 0; i < 3; i++)
             {
-                Item3Star[i].SetActive(true);
+                Item3Star[i].SetActive(i < _starGrade);
             }
         }
     }
@@ -249,9 +250,9 @@ public class StageItems : InfinityBaseItem
             StageNotext4.text = string.Empty + ((Index * 6) + 4);
             Lock4.SetActive(false);
             Item4StarOff.SetActive(true);
-            for (int i = 0; i < _starGrade; i++)
+            for (int i = 0; i < 3; i++)
             {
-                Item4Star[i].SetActive(true);
+                Item4Star[i].SetActive(i < _starGrade);
             }
         }
     }
@@ -277,9 +278,9 @@ public class StageItems : InfinityBaseItem
             StageNotext5.text = string.Empty + ((Index * 6) + 5);
             Lock5.SetActive(false);
             Item5StarOff.SetActive(true);
-            for (int i = 0; i < _starGrade; i++)
+            for (int i = 0; i < 3; i++)
             {
-                Item5Star[i].SetActive(true);
+                Item5Star[i].SetActive(i < _starGrade);
             }
         }
     }
@@ -305,9 +306,9 @@ public class StageItems : InfinityBaseItem
             StageNotext6.text = string.Empty + ((Index * 6) + 6);
             Lock6.SetActive(false);
             Item6StarOff.SetActive(true);
-            for (int i = 0; i < _starGrade; i++)
+            for (int i = 0; i < 3; i++)
             {
-                Item6Star[i].SetActive(true);
+                Item6Star[i].SetActive(i < _starGrade);
             }
         }
     }

@@ -104,7 +104,7 @@ public class MainLobbyTests : SceneTest
     [Fact]
     public void GridRowsNumberSixStagesAndHideSlotsPastStageOneHundred()
     {
-        Prefs(("StageClear_97", 1), ("StarGrade_97", 3), ("StageClear_8", 1));
+        Prefs(("StageClear_97", 1), ("StarGrade_97", 3), ("StageClear_98", 1), ("StarGrade_98", 3), ("StageClear_8", 1));
         Start("MainLobby");
         Do("wait 1");
         StageItems row = Obj("StageItems1").GetComponent<StageItems>();
@@ -115,7 +115,8 @@ public class MainLobbyTests : SceneTest
         Assert.True(row.Lock1.activeSelf);
         Assert.Equal("1", Obj("StageItems0").GetComponent<StageItems>().StageNotext1.text);
 
-        // Scrolled to the end the row is reused for row 16 (stages 97..102) and then row 17 (103..108).
+        // Scrolled to the end the row is reused for row 16 (stages 97..102), then back for row 1: slot 1's
+        // button is shut again for locked stage 7, and stage 8 shows none of stage 98's three stars.
         InfinityScrollView view = row.infinityScroll1;
         row.Reload(view, 16);
         Assert.Equal("97", row.StageNotext1.text);
@@ -123,10 +124,10 @@ public class MainLobbyTests : SceneTest
         Assert.True(row.item4.activeSelf);
         Assert.False(row.item5.activeSelf);
         Assert.False(row.item6.activeSelf);
-        row.Reload(view, 17);
-        Assert.False(row.item1.activeSelf);
         row.Reload(view, 1);
         Assert.True(row.item6.activeSelf);
+        Assert.False(row.item1.GetComponent<Button>().interactable);
+        Assert.False(row.Item2Star[0].activeSelf);
 
         row.Reload(view, 16);
         Do("call StageItems1.OnClick4", "wait 1");
