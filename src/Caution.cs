@@ -9,7 +9,6 @@ public class Caution : MonoBehaviour
     {
         // Any value other than 22 or 23 falls through to the English text.
         var currentLanguage = Application.systemLanguage.GetHashCode();
-        currentLanguage = 12;
 
         if (currentLanguage == 23)
             CautionText.text = string.Format("이 게임은 어떠한 데이터도 서버에 저장하지 않습니다.\n" +

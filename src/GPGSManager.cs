@@ -66,6 +66,7 @@ public class GPGSManager : MonoBehaviour
 
   public void SignOut()
   {
+    isLogin = false;
     GooglePlayGames.PlayGamesPlatform.Instance.SignOut();
   }
 

@@ -18,10 +18,10 @@ public class GoldMove : MonoBehaviour {
             this.transform.Translate(Vector3.left * Speed);
             _time += Time.deltaTime;
         }
-        // _time is never reset here, so once 1.2 s has built up, IsRun stays false and the force
-        // is applied again every frame.
+        // After 1.2 s of running the gold stops and gets one push.
         if(_time >= 1.2f)
         {
+            _time = 0;
             IsRun = false;
             GetComponent<Rigidbody2D>().AddForce(new Vector2(-10f, 30f));
         }

@@ -413,6 +413,7 @@ public class Hero2 : MonoBehaviour {
 
 		if(tagName == "Enemy" && IsAttack && !IsPerfect){
 			if(MivolorDataCheck.Instance.TotalStageNo <= 3  && FirstAttack ==0){
+				FirstAttack = 1;
 				PlayerPrefs.SetInt("FirstAttack" , 1);
 				GM2.Instance.Tutorial(1);
 			}

@@ -60,6 +60,7 @@ public class HeroSpriteChange : MonoBehaviour {
 		Jump[0].sprite = Jump0[_no];
 		Jump[1].sprite = Jump1[_no];
 		Jump[2].sprite = Jump2[_no];
+		Jump[3].sprite = Jump3[_no];
 
 		Run[0].sprite = Run0[_no];
 		Run[1].sprite = Run1[_no];

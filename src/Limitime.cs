@@ -59,7 +59,6 @@ public class Limitime : MonoBehaviour { // 제한시간바 컨트롤 클래스
             if (Hero2.Instance.LimitTime > _cautionlimitTime && _isCautionStart)
             {
                 _isCaution = false; // Caution Animation Off
-                _isCautionStart = false;
             }
             if (Hero2.Instance.LimitTime <= 0)
             {
@@ -96,6 +95,7 @@ public class Limitime : MonoBehaviour { // 제한시간바 컨트롤 클래스
         {
             TimeGauge.color = Caution[0];
             GetComponent<AudioSource>().Stop(); // Caution 사운드 종료
+            _isCautionStart = false;
         }
 
         yield return null;

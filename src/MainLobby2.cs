@@ -140,8 +140,8 @@ public class MainLobby2 : MonoBehaviour // 메인 로비 컨트롤 클래스
 
         if (_ninjaLevel >= 0 && _ninjaLevel < 5)
         {
-            ThemeSelect[1].interactable = true;
-            Lock[0].SetActive(false);
+            ThemeSelect[1].interactable = false;
+            Lock[1].SetActive(true);
         }
         else if(_ninjaLevel >= 5)
         {

@@ -115,8 +115,8 @@ public class MivolorDataCheck : MonoBehaviour
 
     /// <summary>
     /// Works out the stars, keeps the stored count only if the new one is higher, and marks this
-    /// stage and the next as cleared. Only theme 0 also writes the in-memory star array; the other
-    /// themes change PlayerPrefs only.
+    /// stage and the next as cleared. Only theme 0 also writes a better count to the in-memory star
+    /// array; the other themes change PlayerPrefs only.
     /// </summary>
     public void MissionSaveData()
     {
@@ -126,9 +126,9 @@ public class MivolorDataCheck : MonoBehaviour
         {
             case 0:
             {
-                Theme0StarValue[StageNo] = CurrentStarGet;
                 if (CurrentStarGet > PlayerPrefs.GetInt("Theme0StarValue_" + StageNo))
                 {
+                    Theme0StarValue[StageNo] = CurrentStarGet;
                     PlayerPrefs.SetInt("Theme0StarValue_" + StageNo, CurrentStarGet);
                 }
 
@@ -191,13 +191,14 @@ public class MivolorDataCheck : MonoBehaviour
 
     /// <summary>
     /// MissionClearTime is RoundTime minus ClearTime; for example, 60 - 45 = 15. With Star3 = 10,
-    /// Star2 = 20 and Star1 = 30, a time of 8 gives 3 stars, 15 gives 2 and 25 gives 1. At exactly
-    /// Star3 + 1, or above Star1 + 1, no branch runs and CurrentStarGet keeps its previous value.
+    /// Star2 = 20 and Star1 = 30, a time of 8 or 11 gives 3 stars, 15 gives 2, 25 gives 1 and 32
+    /// gives none.
     /// </summary>
     public void StarGet()
     {
         MissionClearTime = MissionDataCheck.Instance.GetData(TotalStageNo).RoundTime - ClearTime;
-        if (MissionClearTime < MissionDataCheck.Instance.GetData(TotalStageNo).Star3 + 1)
+        CurrentStarGet = 0;
+        if (MissionClearTime <= MissionDataCheck.Instance.GetData(TotalStageNo).Star3 + 1)
         {
             CurrentStarGet = 3;
         }
@@ -329,9 +330,8 @@ public class MivolorDataCheck : MonoBehaviour
     private void DataLoading()
     {
         MNCount = PlayerPrefs.GetInt("MNCount");
-        // The saved level is read only when the serialized field is already nonzero; otherwise the
-        // level starts at 1.
-        if (MivolorLevel == 0)
+        // The saved level is read; when none was saved the level starts at 1.
+        if (PlayerPrefs.GetInt("MivolorLevel") == 0)
         {
             MivolorLevel = 1;
         }

@@ -185,7 +185,7 @@ public class NinjaItems : MonoBehaviour
     }
 
     /// <summary>
-    /// Writes ownership both in memory and to PlayerPrefs. Used by free unlocks and by every
+    /// Writes ownership both in memory and to PlayerPrefs. Used by free unlocks, buys and every
     /// selection.
     /// </summary>
     void UnlockItem()                                                                             // 해당 닌자의 버튼을 선택가능 으로 변화하기 위함
@@ -198,8 +198,8 @@ public class NinjaItems : MonoBehaviour
     }
 
     /// <summary>
-    /// Gold is deducted at once. Ownership is saved only when PushSelectButtonDelay finishes and
-    /// calls PushSelectButton, about 1.7 s later.
+    /// Gold is deducted and ownership saved at once; PushSelectButtonDelay selects the ninja about
+    /// 1.7 s later.
     /// </summary>
     public void PushBuyButton()                                                      // 돈 주고 구매할때 쓰는 메서드 
     {
@@ -208,6 +208,7 @@ public class NinjaItems : MonoBehaviour
         {
             MivolorDataCheck.Instance.GoldCount(-NinjaDataCheck.Instance.GetData(NinjaNo).goldPrice);  // 닌자사용 후 메인으로 돌아가면 골드량 차감된걸 표시
             MainLobby2.Instance.MNCountTexting();                                                // 수정된 고오드 로비UI에표시
+            UnlockItem();
             StartCoroutine(PushSelectButtonDelay());                                       // 잠띠후 자동으로 선택되도록 스래드
         }
         else

@@ -48,7 +48,7 @@ public class SettingGUI : MonoBehaviour {
     {
         MainCamera.GetComponent<CameraFilterPack_TV_ARCADE>().enabled = true;
 
-        CrtOnCheckOn = 1;
+        CrtOnCheckOn = 0;
         CrtOnCheck.transform.position = CrtOnButton.transform.position;
         PlayerPrefs.SetInt("CrtOnCheckOn", 0);
 
@@ -70,7 +70,7 @@ public class SettingGUI : MonoBehaviour {
     {
         MainCamera.GetComponent<AudioListener>().enabled = true;
 
-        SoundCheckOn = 1;
+        SoundCheckOn = 0;
         SoundCheck.transform.position = SoundOnButton.transform.position;
         PlayerPrefs.SetInt("SoundCheckOn", 0);
 

@@ -22,9 +22,7 @@ public class Slow : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-        SlowCount = PlayerPrefs.GetInt("SlowCount");
-
-        SlowCount = 10;
+        SlowCount = PlayerPrefs.GetInt("SlowCount", 10);
         SlowItemCountText.text = "X" + SlowCount;
 
         if (SlowCount == 0) 
@@ -73,7 +71,7 @@ public class Slow : MonoBehaviour {
         SlowSlider.maxValue = MaxSlowPoint;
         SlowSlider.value = MaxSlowPoint;
 
-        SlowButton.interactable = true;
+        SlowButton.interactable = SlowCount > 0;
     }
 	
 	// Update is called once per frame

@@ -14,6 +14,7 @@ public class UnlockCheck : MonoBehaviour
 
     void OnEnable()
     {
+        UnlockChecked = false;
         // Indexes up to 10 are read, so the array needs at least 11 entries. A missing key reads
         // as 0, meaning not shown yet.
         for(int i = 0;  i < UnlockedDone.Length;  i ++)

@@ -152,6 +152,9 @@ public class MainLobby2Tests : SceneTest
         Do("wait 2", "call NinjaManagerGUI.OpenNinjaGUI", "call NinjaManagerGUI.Left", "wait 0.5");
         Assert.NotNull(Child("Ninja10", "BuyButton"));
         Do("call Ninja10.PushBuyButton");
+        // Owned at once, so closing the panel during the blink loses nothing, and the buy button is gone.
+        Assert.Equal(1, PlayerPrefs.GetInt("HasNinjaNo10"));
+        Assert.Null(Child("Ninja10", "BuyButton"));
         Assert.Equal(1000, PlayerPrefs.GetInt("MNCount"));
         Assert.Equal("X 1000", Text("MNCountText"));
         Assert.Equal("WELL DONE !!!", Text("DoneText"));

@@ -57,6 +57,11 @@ public class Play2Tests : SceneTest
         Assert.Equal(1, PlayerPrefs.GetInt("FirstAttack"));
         Assert.Equal("MISSION: MIVOLOR X 3(1/3)", Text("MissionText"));
         Assert.False(GM2.Instance.IsCleared);
+
+        // The attack tutorial is shown once: the next hit goes without it.
+        Do("move Map2_3 3 1", "swipe", "wait 1.5");
+        Assert.Equal("Attack", Obj("HeroSprite").GetComponent<Animator>().LastState);
+        Assert.False(Shown("TutorialBox1"));
     }
 
     [Fact]
@@ -178,13 +183,14 @@ public class Play2Tests : SceneTest
     [Fact]
     public void Job18_SlowItemAndPausePopup()
     {
+        PlayerPrefs.SetInt("SlowCount", 1);
         Play(0, 2);
         Do("wait 1", "key Escape");
         Assert.False(Shown("ExitGUI"));
         Do("wait 5.5", "call SlowButton.SlowStart", "wait 0.5");
         Assert.True(GM2.Instance.IsSlow);
         Assert.Equal(0.3f, Time.timeScale);
-        Assert.Equal(9, PlayerPrefs.GetInt("SlowCount"));
+        Assert.Equal(0, PlayerPrefs.GetInt("SlowCount"));
         Slider slow = Obj("SlowSlider").GetComponent<Slider>();
         float point = slow.value;
         Do("key Escape", "wait 1");
@@ -239,6 +245,9 @@ public class Play2Tests : SceneTest
         Assert.Equal(3, Stars(20));
         Assert.Equal(2, Stars(30));
         Assert.Equal(1, Stars(45));
+        // Exactly at the three-star limit (+1), and past the one-star limit: no star is kept from before.
+        Assert.Equal(3, Stars(25));
+        Assert.Equal(0, Stars(50));
 
         PlayerPrefs.SetInt("Theme0StarValue_1", 2);
         Data.ClearTime = 70 - 45;
