@@ -27,7 +27,6 @@ public class MainLobby2Tests : SceneTest
             Prefs(("Theme" + theme + "StageClear_" + n, 1), ("Theme" + theme + "StarValue_" + n, n <= 20 ? stars : 0));
     }
 
-    // Job 3
     [Fact]
     public void LobbyStartShowsCoinsRankOpenThemesAndReopensTheMissionList()
     {
@@ -52,7 +51,6 @@ public class MainLobby2Tests : SceneTest
         Assert.Null(Obj("LoadingGUI"));
     }
 
-    // Job 4
     [Fact]
     public void ThemeChoiceShowsTheStagesAndAnOpenStageStartsPlay2()
     {
@@ -143,7 +141,6 @@ public class MainLobby2Tests : SceneTest
         Assert.False(Interactable("Stage2"));
     }
 
-    // Job 5
     [Fact]
     public void BuyingANinjaWithEnoughGoldTakesThePriceAndSelectsIt()
     {
@@ -214,7 +211,6 @@ public class MainLobby2Tests : SceneTest
         Assert.Null(Obj("NinjaList0"));
     }
 
-    // Job 6
     [Fact]
     public void RewardedAdPaysSevenHundredGoldAndCountsTheView()
     {
@@ -254,7 +250,6 @@ public class MainLobby2Tests : SceneTest
         Assert.NotNull(Obj("DoneMessageGUI"));
     }
 
-    // Job 7
     [Fact]
     public void CrtAndSoundReachTheCameraAndAreKeptAcrossARestart()
     {
@@ -271,7 +266,7 @@ public class MainLobby2Tests : SceneTest
         Assert.False(Obj("MainCamera").GetComponent<CameraFilterPack_TV_ARCADE>().enabled);
     }
 
-    // Job 8 (Exit_Yes kills the process: checked by hand only)
+    // Exit_Yes kills the process: checked by hand only.
     [Fact]
     public void BackKeyOpensAndClosesTheExitPopupAndClosesOpenPopups()
     {
@@ -288,7 +283,6 @@ public class MainLobby2Tests : SceneTest
         Assert.False(MainLobby2.Instance.IsPopUp);
     }
 
-    // Job 9
     [Fact]
     public void BoardsOpenWhenSignedInAndSignOutAsksForSignInAgain()
     {
@@ -304,7 +298,6 @@ public class MainLobby2Tests : SceneTest
         Assert.True(GPGSManager.Instance.isLogin);
     }
 
-    // Job 10
     [Fact]
     public void UnlockPopupOpensOnceInTheLobby()
     {

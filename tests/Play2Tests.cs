@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Play2 (jobs 11-19). A stage other than 1 gives play at about 6 s; a slash and its next area take about 6 s.
+// Play2. A stage other than 1 gives play at about 6 s; a slash and its next area take about 6 s.
 public class Play2Tests : SceneTest
 {
     static void Play(int theme, int stage)
@@ -24,7 +24,7 @@ public class Play2Tests : SceneTest
     }
 
     [Fact]
-    public void Job11_RoundPerfectThenFail()
+    public void RoundPerfectThenFail()
     {
         Play(0, 1);
         Do("wait 1");
@@ -65,7 +65,7 @@ public class Play2Tests : SceneTest
     }
 
     [Fact]
-    public void Job12_TimeDrainsWarnsAndRunsOut()
+    public void TimeDrainsWarnsAndRunsOut()
     {
         Play(0, 2);
         Do("wait 6.5");
@@ -88,7 +88,7 @@ public class Play2Tests : SceneTest
     }
 
     [Fact]
-    public void Job13_ThreePerfectsOpenTheSuperSlash()
+    public void ThreePerfectsOpenTheSuperSlash()
     {
         Play(0, 4);
         Do("wait 6.5", "swipe", "wait 6", "swipe", "wait 6", "swipe", "wait 3");
@@ -109,7 +109,7 @@ public class Play2Tests : SceneTest
     }
 
     [Fact]
-    public void Job14And19_ContinueAfterAdThenGameOverInterstitialAndRestart()
+    public void ContinueAfterAdThenGameOverInterstitialAndRestart()
     {
         Play(0, 3);
         FailTwiceAndRunOut();
@@ -132,7 +132,7 @@ public class Play2Tests : SceneTest
     }
 
     [Fact]
-    public void Job15_MissionClearSavesStarsGoldAndGoesToNextStage()
+    public void MissionClearSavesStarsGoldAndGoesToNextStage()
     {
         PlayerPrefs.SetInt("Theme0StarValue_5", 2);
         PlayerPrefs.SetInt("AdsViewCount", 4);
@@ -155,7 +155,7 @@ public class Play2Tests : SceneTest
     }
 
     [Fact]
-    public void Job16And17_EndlessResultBestRoundGoldAndExp()
+    public void EndlessResultBestRoundGoldAndExp()
     {
         PlayerPrefs.SetInt("LastEXP", 19);
         Play(1, 0);
@@ -181,7 +181,7 @@ public class Play2Tests : SceneTest
     }
 
     [Fact]
-    public void Job18_SlowItemAndPausePopup()
+    public void SlowItemAndPausePopup()
     {
         PlayerPrefs.SetInt("SlowCount", 1);
         Play(0, 2);
@@ -219,8 +219,6 @@ public class Play2Tests : SceneTest
         Do("pause");
         Assert.True(Shown("ExitGUI"));
     }
-
-    // Rules the jobs rest on.
 
     [Fact]
     public void FeverStartsFromTheNinjasPerfectBonus()
