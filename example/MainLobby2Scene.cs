@@ -24,10 +24,10 @@ public static partial class Scenes
         go.AddComponent<AudioSource>();
         MainLobby2 lobby = go.AddComponent<MainLobby2>();
         lobby.CurrentThemeCount = 5;
-        lobby.ThemeSelect = new Button[5];
-        lobby.Lock = new GameObject[5];
-        lobby.InfinityButton = new GameObject[5];
-        for (int i = 0; i < 5; i++)
+        lobby.ThemeSelect = new Button[lobby.CurrentThemeCount];
+        lobby.Lock = new GameObject[lobby.CurrentThemeCount];
+        lobby.InfinityButton = new GameObject[lobby.CurrentThemeCount];
+        for (int i = 0; i < lobby.CurrentThemeCount; i++)
         {
             lobby.ThemeSelect[i] = Obj<Button>("ThemeSelect" + i, go);
             lobby.ThemeSelect[i].interactable = false;

@@ -174,7 +174,7 @@ public static partial class Scenes
         clear.BottomButton = Obj("BottomButton", clear.gameObject, false);
         clear.NextButton = Obj("NextButton", clear.BottomButton);
         UnlockCheck unlock = Obj<UnlockCheck>("UnlockCheck", clear.gameObject, false);
-        unlock.UnlockedDone = new int[11];
+        unlock.UnlockedDone = new int[LobbyNinjas];
         unlock.UnlockGUI = Fill(Obj<UnlockGUI>("UnlockGUI", clear.gameObject, false)).gameObject;
         clear.UnlockCheck = unlock.gameObject;
         gm.MissionClearGUI = Fill(clear, 3).gameObject;

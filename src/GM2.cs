@@ -509,7 +509,6 @@ public class GM2 : MonoBehaviour
 			MapController.Instance.MapChoose(Hero2.Instance.AreaNo);
 			yield return new WaitForSeconds(0.2f);
 			RoundText.text = "ROUND " + MivolorDataCheck.Instance.CurrentGameRoundNo;
-			int _x = Hero2.Instance.AreaNo - 1;
 			NextAreaGUI.SetActive(true);
 
 			yield return new WaitForSeconds(0.4f);

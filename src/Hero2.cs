@@ -125,8 +125,7 @@ public class Hero2 : MonoBehaviour {
 
 	void MivolorAreaCheck(){
 
-		float _y = 0.04f;
-		IlSumCheck.transform.localScale = new Vector3(10,_y , 0);
+		IlSumCheck.transform.localScale = new Vector3(10, 0.04f, 0);
 	
 	}
 	public void IlSumChecking(){

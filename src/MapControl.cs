@@ -160,7 +160,7 @@ public class MapControl : MonoBehaviour
     {
         _posNo = Hero.Instance.AreaNo - 1;
 
-        if (_posNo < 6)
+        if (_posNo < _mapTypeNo.Length)
         {
             if (_mapTypeNo[_posNo] == 0)
             {

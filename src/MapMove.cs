@@ -29,7 +29,7 @@ public class MapMove : MonoBehaviour
         Position_Y_Index = UnityEngine.Random.Range( Min, Max );
         // The first instance to start fills the table, and later instances reuse it.
         if ( !loadarray ) {
-            for ( double i = 0 ; i < 3600; ++i ) {
+            for ( double i = 0 ; i < l_array.Length; ++i ) {
                 l_array[ ( int )i ] = Math.Sin( Math.PI * i / 1800 );
             }
             loadarray = true;
@@ -70,8 +70,8 @@ public class MapMove : MonoBehaviour
             Position_Y_Index += Power_Y;
             // Wraps past the end. For example, 3605 becomes 5. This assumes Power_Y is
             // non-negative and below 3600 so one subtraction lands in range.
-            if ( Position_Y_Index > 3599 ) {
-                Position_Y_Index = Position_Y_Index - 3600;
+            if ( Position_Y_Index >= l_array.Length ) {
+                Position_Y_Index = Position_Y_Index - l_array.Length;
             } 
             // 맵 움직임 값
             transform.localPosition = new Vector3( transform.localPosition.x, (float)l_array[ Position_Y_Index ], transform.localPosition.z );

@@ -163,13 +163,12 @@ public class StageClear : MonoBehaviour {
     IEnumerator GoldTextingDelay(int _value) {
         Hero.Instance.GoldCount += _value;
         PlayerPrefs.SetInt("GoldCount", Hero.Instance.GoldCount);
-        int _max = _value;
         _goldbonusvalue = 0;
 
         for (int a = 0; a < 100; a++)
         {
 
-            _goldbonusvalue += _max / 100 + 1;
+            _goldbonusvalue += _value / 100 + 1;
 
             if (_goldbonusvalue >= _value) {
                 _goldbonusvalue = _value;

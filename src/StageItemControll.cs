@@ -27,22 +27,17 @@ public class StageItemControll : SingletonMono<StageItemControll>
 
     void Reload()
     {
-        int _value = totalItem;
-
-        totalItem = _value;
-
-
         // Row count for the scroll view: 100 stages gives 16 full rows plus 1 for the remainder,
         // so 17.
-        int _divResult = _value / 6;
-        if (_value % 6 != 0)
+        int _divResult = totalItem / 6;
+        if (totalItem % 6 != 0)
         {
             _divResult = _divResult + 1;
         }
 
         infinityScroll1.Setup(_divResult);
         // Fewer than 6 stages skips the internal reload.
-        if (_value / 6 > 0)
+        if (totalItem / 6 > 0)
         {
             infinityScroll1.InternalReload();
         }

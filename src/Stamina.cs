@@ -20,8 +20,8 @@ public class Stamina : MonoBehaviour
 
     void MaxCheck ()
     {
-        StaminaSlider.maxValue = (float)Hero.Instance.MaxStaminaValue;
-        StaminaSlider.value = (float)Hero.Instance.CurrentStaminaValue;
+        StaminaSlider.maxValue = Hero.Instance.MaxStaminaValue;
+        StaminaSlider.value = Hero.Instance.CurrentStaminaValue;
         // Warning level is a quarter of max: 100 max gives 25.
         _warringValue = (int)(Hero.Instance.MaxStaminaValue * 0.25f);
     }
@@ -75,7 +75,7 @@ public class Stamina : MonoBehaviour
             GM.Instance.GameOver();
         }
 
-        StaminaSlider.value = (float)Hero.Instance.CurrentStaminaValue;
+        StaminaSlider.value = Hero.Instance.CurrentStaminaValue;
     }
 	
     public void Recovery()

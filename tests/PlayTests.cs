@@ -10,8 +10,7 @@ public class PlayTests : SceneTest
     // A slash over the five enemies in line, then the area clip's event that takes the hero on.
     static void ClearArea()
     {
-        string area = Area();
-        Do("call SlashButton.Slash", "wait 3.6", "call " + area + ".AreaNo", "wait 5.5");
+        Do("call SlashButton.Slash", "wait 3.6", "call " + Area() + ".AreaNo", "wait 5.5");
     }
 
     // One piece of the hero's area moved out of line, then a slash: fewer than five in the zone.

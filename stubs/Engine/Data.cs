@@ -77,7 +77,7 @@ namespace UnityEngine
                     object v = f.FieldType == typeof(int) ? (c.Trim() == "" ? 0 : int.Parse(c, CultureInfo.InvariantCulture))
                         : f.FieldType == typeof(float) ? (c.Trim() == "" ? 0f : float.Parse(c, CultureInfo.InvariantCulture))
                         : f.FieldType.IsEnum ? Enum.Parse(f.FieldType, c.Trim())
-                        : (object)c;
+                        : c;
                     f.SetValue(row, v);
                 }
                 list.Add(row);

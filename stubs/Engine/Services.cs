@@ -21,7 +21,7 @@ namespace UnityEngine
         public static Vector3 mousePosition { get { return Host.mousePosition; } }
     }
 
-    public enum SystemLanguage { English = 10 }
+    public enum SystemLanguage { English = 10, Japanese = 22, Korean = 23 }
 
     public static class Application
     {
