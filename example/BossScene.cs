@@ -35,10 +35,10 @@ public static partial class Scenes
         BossEventClear ec = bb.Epilogue.AddComponent<BossEventClear>();
         ec.BossBattle = battle;
         Fill(ec);
-        BossResultGUI r = Fill(Obj<BossResultGUI>("BossResultGUI", bb.Epilogue), 5);
-        r.HeroName = new[] { "RONIN", "MONK", "SAMURAI" };
-        r.GetGold = new[] { 0, 3000, 5000, 7000, 10000 };
-        bg.BossResultGUI = r.gameObject;
+        BossResultGUI result = Fill(Obj<BossResultGUI>("BossResultGUI", bb.Epilogue), 5);
+        result.HeroName = new[] { "RONIN", "MONK", "SAMURAI" };
+        result.GetGold = new[] { 0, 3000, 5000, 7000, 10000 };
+        bg.BossResultGUI = result.gameObject;
         Fill(bg);
         Wire(bg.SlashButton, bb, "BossAttackCheck");
         Wire(ec.NextButton, ec, "MainLobby");

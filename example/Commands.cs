@@ -10,23 +10,23 @@ public static class Commands
 {
     public static void Execute(string line)
     {
-        string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        if (w.Length == 0 || w[0].StartsWith("#"))
+        string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0 || words[0].StartsWith("#"))
             return;
         try
         {
-            switch (w[0])
+            switch (words[0])
             {
-                case "wait": Host.Run(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture)); break;
-                case "call": Call(w[1], w.Length > 2 ? string.Join(" ", w.Skip(2)) : null); break;
-                case "key": Host.PressKey(Enum.Parse<KeyCode>(w[1])); break;
+                case "wait": Host.Run(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture)); break;
+                case "call": Call(words[1], words.Length > 2 ? string.Join(" ", words.Skip(2)) : null); break;
+                case "key": Host.PressKey(Enum.Parse<KeyCode>(words[1])); break;
                 case "swipe": Host.Swipe(new Vector3(200, 500, 0), new Vector3(900, 500, 0)); break;
                 case "pause": Host.ApplicationPause(true); break;
                 case "resume": Host.ApplicationPause(false); break;
-                case "move": Move(w[1], float.Parse(w[2], System.Globalization.CultureInfo.InvariantCulture), float.Parse(w[3], System.Globalization.CultureInfo.InvariantCulture)); break;
+                case "move": Move(words[1], float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture), float.Parse(words[3], System.Globalization.CultureInfo.InvariantCulture)); break;
                 case "show": Show(); break;
                 case "prefs": Host.Output(File.Exists(Host.PrefsPath) ? File.ReadAllText(Host.PrefsPath).TrimEnd() : ""); break;
-                default: Host.Output("error: unknown command '" + w[0] + "'"); break;
+                default: Host.Output("error: unknown command '" + words[0] + "'"); break;
             }
         }
         catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException)

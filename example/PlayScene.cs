@@ -12,10 +12,10 @@ public static partial class Scenes
         Fill(Obj<MivolorDataCheck>("MivolorDataCheck"));
 
         // The hero first: Stamina (under GM) reads Hero.Instance when it wakes.
-        GameObject hero = Obj("Hero");
-        hero.AddComponent<BoxCollider2D>();
-        Hero h = hero.AddComponent<Hero>();
-        GameObject sprite = Obj("HeroSprite", hero);
+        GameObject heroGo = Obj("Hero");
+        heroGo.AddComponent<BoxCollider2D>();
+        Hero hero = heroGo.AddComponent<Hero>();
+        GameObject sprite = Obj("HeroSprite", heroGo);
         sprite.AddComponent<Animator>();
         sprite.AddComponent<AudioSource>();
         SpriteRenderer look = sprite.AddComponent<SpriteRenderer>();
@@ -23,48 +23,48 @@ public static partial class Scenes
         HeroSpriteChange hs = sprite.AddComponent<HeroSpriteChange>();
         hs.Idle = hs.Die = hs.Jump = hs.Run = hs.Attack = hs.Win = looks;
         hs.Mivolor = look;
-        h.HeroSprite = Fill(hs, 4).gameObject;
-        h.HeroMivolorEffectPos = Obj("HeroMivolorEffectPos", hero);
-        h.HeroMivolorEffect = Anim("HeroMivolorEffect", h.HeroMivolorEffectPos, false);
-        BoxCollider2D zone = Obj<BoxCollider2D>("IlSumCheck", hero, false);
+        hero.HeroSprite = Fill(hs, 4).gameObject;
+        hero.HeroMivolorEffectPos = Obj("HeroMivolorEffectPos", heroGo);
+        hero.HeroMivolorEffect = Anim("HeroMivolorEffect", hero.HeroMivolorEffectPos, false);
+        BoxCollider2D zone = Obj<BoxCollider2D>("IlSumCheck", heroGo, false);
         zone.isTrigger = true;
         zone.transform.localPosition = new Vector3(5, 0, 0);
-        h.IlSumCheck = zone.gameObject;
-        Fill(h);
+        hero.IlSumCheck = zone.gameObject;
+        Fill(hero);
 
-        GameObject gm = Obj("GM");
-        GM g = gm.AddComponent<GM>();
-        g.UnityAds = Fill(Obj<UnityAdsCheck>("UnityAds", gm)).gameObject;
-        g.MiniMap = Fill(Obj<MiniMap>("MiniMap", gm), 6).gameObject;   // marks 1-5 are read (area numbers)
-        g.StaminaGUI = Fill(Obj<Stamina>("StaminaGUI", gm)).gameObject;
-        g.LimitTimeText = Obj<Text>("LimitTimeText", gm).gameObject;
-        g.MainCamera = Obj<Camera>("MainCamera").gameObject;
-        g.BottomButtons = Obj("BottomButtons", gm, false);
-        g.SlashButton = Obj("SlashButton", g.BottomButtons);
-        Wire(g.SlashButton, g, "Slash");
-        g.SlowButton = Obj("SlowButton", g.BottomButtons);
-        g.SlowOffButton = Obj("SlowOffButton", g.BottomButtons);
-        GameObject clear = Obj("StageClearGUI", gm, false);
-        g.StageClearGUI = clear;
-        Fill(g, 3);
+        GameObject gmGo = Obj("GM");
+        GM gm = gmGo.AddComponent<GM>();
+        gm.UnityAds = Fill(Obj<UnityAdsCheck>("UnityAds", gmGo)).gameObject;
+        gm.MiniMap = Fill(Obj<MiniMap>("MiniMap", gmGo), 6).gameObject;   // marks 1-5 are read (area numbers)
+        gm.StaminaGUI = Fill(Obj<Stamina>("StaminaGUI", gmGo)).gameObject;
+        gm.LimitTimeText = Obj<Text>("LimitTimeText", gmGo).gameObject;
+        gm.MainCamera = Obj<Camera>("MainCamera").gameObject;
+        gm.BottomButtons = Obj("BottomButtons", gmGo, false);
+        gm.SlashButton = Obj("SlashButton", gm.BottomButtons);
+        Wire(gm.SlashButton, gm, "Slash");
+        gm.SlowButton = Obj("SlowButton", gm.BottomButtons);
+        gm.SlowOffButton = Obj("SlowOffButton", gm.BottomButtons);
+        GameObject clear = Obj("StageClearGUI", gmGo, false);
+        gm.StageClearGUI = clear;
+        Fill(gm, 3);
 
         StageClear sc = clear.AddComponent<StageClear>();
         sc.Admob = Obj<AdmobManager>("Admob").gameObject;
         // The missions and the slash level sit with the stage clear's buttons, which StageClear opens last.
         sc.StagClearButtons = Obj("StagClearButtons", clear, false);
-        Mission m = Obj<Mission>("Mission", sc.StagClearButtons);
-        m.StageClearGUI = clear;
-        m.PlayTimeButton = Btn("PlayTimeButton", m.gameObject);
-        m.StageClearButton = Btn("StageClearButton", m.gameObject);
-        m.TotalKillButton = Btn("TotalKillButton", m.gameObject);
-        m.TotalMivolorButton = Btn("TotalMivolorButton", m.gameObject);
-        m.BestMivolorComboButton = Btn("BestMivolorComboButton", m.gameObject);
-        Wire(m.PlayTimeButton.gameObject, m, "GetPlayTimeMissionGold");
-        Wire(m.StageClearButton.gameObject, m, "GetStageClearItem");
-        Wire(m.TotalKillButton.gameObject, m, "GetTotalKillClearGold");
-        Wire(m.TotalMivolorButton.gameObject, m, "GetTotalMivolorMissionClearGold");
-        Wire(m.BestMivolorComboButton.gameObject, m, "GetBestMivolorComboItem");
-        Fill(m);
+        Mission mission = Obj<Mission>("Mission", sc.StagClearButtons);
+        mission.StageClearGUI = clear;
+        mission.PlayTimeButton = Btn("PlayTimeButton", mission.gameObject);
+        mission.StageClearButton = Btn("StageClearButton", mission.gameObject);
+        mission.TotalKillButton = Btn("TotalKillButton", mission.gameObject);
+        mission.TotalMivolorButton = Btn("TotalMivolorButton", mission.gameObject);
+        mission.BestMivolorComboButton = Btn("BestMivolorComboButton", mission.gameObject);
+        Wire(mission.PlayTimeButton.gameObject, mission, "GetPlayTimeMissionGold");
+        Wire(mission.StageClearButton.gameObject, mission, "GetStageClearItem");
+        Wire(mission.TotalKillButton.gameObject, mission, "GetTotalKillClearGold");
+        Wire(mission.TotalMivolorButton.gameObject, mission, "GetTotalMivolorMissionClearGold");
+        Wire(mission.BestMivolorComboButton.gameObject, mission, "GetBestMivolorComboItem");
+        Fill(mission);
         MivolorLevelGUI level = Fill(Obj<MivolorLevelGUI>("MivolorLevelGUI", sc.StagClearButtons));
         Wire(level.MivolorButton.gameObject, level, "LevelupButton");
         Fill(sc, 3);
@@ -83,7 +83,7 @@ public static partial class Scenes
             life.LifeOn[i] = Anim("LifeOn" + i, life.gameObject);
 
         MapControl mc = Obj<MapControl>("MapControl");
-        mc.HeroObject = hero;
+        mc.HeroObject = heroGo;
         mc.MapPos = new Vector3[5];
         mc.JocjaMap = new GameObject[5];
         mc.NinjaMap = new GameObject[5];

@@ -96,8 +96,8 @@ public class Hero : MonoBehaviour
     void MivolorAreaCheck()
     {
         // Zone height grows 0.001 per level: level 1 gives 0.041 and level 10 gives 0.05.
-        float a = .04f + this.MivolorLevel * .001f;
-        IlSumCheck.transform.localScale = new Vector3(10, a, 0);
+        float zoneHeight = .04f + this.MivolorLevel * .001f;
+        IlSumCheck.transform.localScale = new Vector3(10, zoneHeight, 0);
     }
     private float _y;
     

@@ -10,7 +10,7 @@ public class MapMove : MonoBehaviour
     /// Sine table shared by every instance with 3600 steps per full cycle, so index i holds
     /// sin(π·i/1800). For example, 900 gives 1 and 2700 gives -1.
     /// </summary>
-    private static double[] l_array = new double[3600] ;
+    private static double[] _sineTable = new double[3600] ;
 
     // 위치 값 인덱스
     public int Position_Y_Index;
@@ -28,15 +28,15 @@ public class MapMove : MonoBehaviour
         // Random start phase so sections don't bob in step. The upper bound Max is exclusive.
         Position_Y_Index = UnityEngine.Random.Range( Min, Max );
         // The first instance to start fills the table, and later instances reuse it.
-        if ( !loadarray ) {
-            for ( double i = 0 ; i < l_array.Length; ++i ) {
-                l_array[ ( int )i ] = Math.Sin( Math.PI * i / 1800 );
+        if ( !_isSineTableLoaded ) {
+            for ( double i = 0 ; i < _sineTable.Length; ++i ) {
+                _sineTable[ ( int )i ] = Math.Sin( Math.PI * i / 1800 );
             }
-            loadarray = true;
+            _isSineTableLoaded = true;
         }
     }
 
-    private static bool loadarray = false;
+    private static bool _isSineTableLoaded = false;
 
     void FixedUpdate()
     {
@@ -70,11 +70,11 @@ public class MapMove : MonoBehaviour
             Position_Y_Index += Power_Y;
             // Wraps past the end. For example, 3605 becomes 5. This assumes Power_Y is
             // non-negative and below 3600 so one subtraction lands in range.
-            if ( Position_Y_Index >= l_array.Length ) {
-                Position_Y_Index = Position_Y_Index - l_array.Length;
+            if ( Position_Y_Index >= _sineTable.Length ) {
+                Position_Y_Index = Position_Y_Index - _sineTable.Length;
             } 
             // 맵 움직임 값
-            transform.localPosition = new Vector3( transform.localPosition.x, (float)l_array[ Position_Y_Index ], transform.localPosition.z );
+            transform.localPosition = new Vector3( transform.localPosition.x, (float)_sineTable[ Position_Y_Index ], transform.localPosition.z );
         }
     }
 }

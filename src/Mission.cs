@@ -88,21 +88,21 @@ public class Mission : MonoBehaviour {
         }
         else
         {
-            int current = GetData(_nextPlayTimeMissionNo).goalValue;
+            int goal = GetData(_nextPlayTimeMissionNo).goalValue;
             // This is a ratio of play count to goal. For example, 3 plays toward a goal of 10
             // fills the button to 0.3.
-            float fillValue = (float)Hero.Instance.TotalPlayCount / current;
+            float fillValue = (float)Hero.Instance.TotalPlayCount / goal;
 
             if (fillValue >= 1)
             {
                 fillValue = 1;
             }
 
-            if (Hero.Instance.TotalPlayCount < current)
+            if (Hero.Instance.TotalPlayCount < goal)
             {
                 PlayTimeButton.image.fillAmount = fillValue;
                 PlayTimeButton.interactable = false;
-                PlayTimeMissionText.text = "" + Hero.Instance.TotalPlayCount + "/" + current;
+                PlayTimeMissionText.text = "" + Hero.Instance.TotalPlayCount + "/" + goal;
             }
             else
             {
@@ -147,19 +147,19 @@ public class Mission : MonoBehaviour {
         }
         else
         {
-            int current = GetData(_nextStageClearMissionNo).goalValue;
-            float fillValue = (float)GM.Instance.StageNo / current;
+            int goal = GetData(_nextStageClearMissionNo).goalValue;
+            float fillValue = (float)GM.Instance.StageNo / goal;
 
             if (fillValue >= 1)
             {
                 fillValue = 1;
             }
 
-            if (GM.Instance.StageNo < current)
+            if (GM.Instance.StageNo < goal)
             {
                 StageClearButton.image.fillAmount = fillValue;
                 StageClearButton.interactable = false;
-                StageClearMissionText.text = "" + GM.Instance.StageNo + "/" + current;
+                StageClearMissionText.text = "" + GM.Instance.StageNo + "/" + goal;
             }
             else
             {
@@ -202,19 +202,19 @@ public class Mission : MonoBehaviour {
         }
         else
         {
-            int current = GetData(_nextTotalKillMissionNo).goalValue;
-            float fillValue = (float)Hero.Instance.TotalKill / current;
+            int goal = GetData(_nextTotalKillMissionNo).goalValue;
+            float fillValue = (float)Hero.Instance.TotalKill / goal;
 
             if (fillValue >= 1)
             {
                 fillValue = 1;
             }
 
-            if (Hero.Instance.TotalKill < current)
+            if (Hero.Instance.TotalKill < goal)
             {
                 TotalKillButton.image.fillAmount = fillValue;
                 TotalKillButton.interactable = false;
-                TotalKillMissionText.text = "" + Hero.Instance.TotalKill + "/" + current;
+                TotalKillMissionText.text = "" + Hero.Instance.TotalKill + "/" + goal;
             }
             else
             {
@@ -252,19 +252,19 @@ public class Mission : MonoBehaviour {
         }
         else
         {
-            int current = GetData(_nextTotalMivolorMissionNo).goalValue;
-            float fillValue = (float)Hero.Instance.TotalIISum / current;
+            int goal = GetData(_nextTotalMivolorMissionNo).goalValue;
+            float fillValue = (float)Hero.Instance.TotalIISum / goal;
 
             if (fillValue >= 1)
             {
                 fillValue = 1;
             }
 
-            if (Hero.Instance.TotalIISum < current)
+            if (Hero.Instance.TotalIISum < goal)
             {
                 TotalMivolorButton.image.fillAmount = fillValue;
                 TotalMivolorButton.interactable = false;
-                TotalMivolorMissionText.text = "" + Hero.Instance.TotalIISum + "/" + current;
+                TotalMivolorMissionText.text = "" + Hero.Instance.TotalIISum + "/" + goal;
             }
             else
             {
@@ -304,19 +304,19 @@ public class Mission : MonoBehaviour {
         }
         else
         {
-            int current = GetData(_nextBestMivolorComboMissionNo).goalValue;
-            float fillValue = (float)Hero.Instance.BestIlSumCombo / current;
+            int goal = GetData(_nextBestMivolorComboMissionNo).goalValue;
+            float fillValue = (float)Hero.Instance.BestIlSumCombo / goal;
 
             if (fillValue >= 1)
             {
                 fillValue = 1;
             }
 
-            if (Hero.Instance.BestIlSumCombo < current)
+            if (Hero.Instance.BestIlSumCombo < goal)
             {
                 BestMivolorComboButton.image.fillAmount = fillValue;
                 BestMivolorComboButton.interactable = false;
-                BestMivolorComboMissionText.text = "" + Hero.Instance.BestIlSumCombo + "/" + current;
+                BestMivolorComboMissionText.text = "" + Hero.Instance.BestIlSumCombo + "/" + goal;
             }
             else
             {

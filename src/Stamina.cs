@@ -50,13 +50,13 @@ public class Stamina : MonoBehaviour
 
     IEnumerator StaminaTextingDelay ()
     {
-        int _cnt_a = 0;
+        int _clearCount = 0;
 
-        while (_cnt_a < 5)
+        while (_clearCount < 5)
         {
             yield return new WaitForSeconds(0.4f);
             StaminaBonusText.text = string.Empty;
-            _cnt_a++;
+            _clearCount++;
         }
 
         yield return null;

@@ -342,13 +342,13 @@ namespace UnityEngine
             return fallback;
         }
 
-        internal static MethodInfo FindMethod(Type type, string name, int args)
+        internal static MethodInfo FindMethod(Type type, string name, int argCount)
         {
-            var key = (type, name, args);
+            var key = (type, name, argCount);
             if (methods.TryGetValue(key, out var m)) return m;
             for (var t = type; m == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
                 m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                    .FirstOrDefault(x => x.Name == name && x.GetParameters().Length == args);
+                    .FirstOrDefault(x => x.Name == name && x.GetParameters().Length == argCount);
             return methods[key] = m;
         }
 
