@@ -24,8 +24,8 @@ public class NinjaManagerGUI : MonoBehaviour
     private void OnEnable()
     {
         HeroNo = PlayerPrefs.GetInt("HeroNo");
-        int _pageNo = PageNo = HeroNo / 5;
-        PageChange(_pageNo);
+        PageNo = HeroNo / 5;
+        PageChange(PageNo);
     }
 
     /// <summary>

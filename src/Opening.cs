@@ -34,8 +34,7 @@ public class Opening : MonoBehaviour
 
         yield return new WaitForSeconds(0.5f);
 
-        string move = "Play2";
-        SceneManager.LoadScene(move);
+        SceneManager.LoadScene("Play2");
 
 
 
